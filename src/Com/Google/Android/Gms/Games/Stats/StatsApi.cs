@@ -1,0 +1,18 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /// <summary>
+    /// Returns a PendingResult that delivers the player's stats result.
+    /// </summary>
+    public interface Stats
+    {
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(
+            GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+
+    public interface Stats_LoadPlayerStatsResult : Result
+    {
+        PlayerStats getPlayerStats();
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+
+public class _WorldCupWinAnimation : MonoBehaviour {
+
+	public GameObject CroseFadeTransition;
+	int INDEX_HairStyle;
+	public GameObject[] Model_Player_HairStyle;
+
+	/// <summary>
+	/// Music plays when mySound is exactly 1, not merely above 0.
+	/// </summary>
+	void Start () {
+		if(PlayerPrefs.GetInt("mySound") == 1){
+			GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().loop= true;
+		}else{
+			GetComponent<AudioSource>().loop= false;
+			GetComponent<AudioSource>().Stop();
+		}
+		// After 6 seconds it spawns the fade, then waits one more second before loading
+		// EndWorldCup.
+		StartCoroutine(WaitForreload(6f));
+		// The stored value is used as a 0-based index into 10 hair models, so it must be from 0 to
+		// 9.
+		INDEX_HairStyle = PlayerPrefs.GetInt("SPECIAL_HAIRSTYLE");
+		for(int _i=0;_i<10; _i++){
+			Model_Player_HairStyle[_i].SetActive(false);
+		}
+		Model_Player_HairStyle[INDEX_HairStyle].SetActive(true);
+	}
+
+	IEnumerator WaitForreload(float tm){
+		yield return new WaitForSeconds(tm);
+		Instantiate(CroseFadeTransition);
+		yield return new WaitForSeconds(1f);
+		Application.LoadLevel ("EndWorldCup");
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

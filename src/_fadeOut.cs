@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Full-screen grey overlay. Its alpha rises toward 0.8, then falls back to 0, and the object
+/// destroys itself after 5 seconds.
+/// </summary>
+public class _fadeOut : MonoBehaviour
+{
+    float fadeTime;
+    float width,height;
+    bool isLoaded;
+    public float loadingTime, LoadingSplitter;
+
+    bool isCrosseFadeIn, isCrossFadeOut;
+    // Use this for initialization
+    void Start()
+    {
+        width = Screen.width;
+        height = Screen.height;
+        GetComponent <GUITexture>().pixelInset = new Rect(0, 0, width, height);
+        Destroy(this.gameObject, 5f);
+
+        isCrosseFadeIn = true;
+        isCrossFadeOut = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isCrosseFadeIn)
+        {
+            // LoadingSplitter is the duration of a full fade in seconds: 0.5 fades in half a
+            // second. It must not be zero.
+            fadeTime += Time.deltaTime / LoadingSplitter;
+            if (GetComponent<GUITexture>().color.a < 0.8f)
+            {
+                GetComponent<GUITexture>().color = new Color(0.5f, 0.5f, 0.5f, Mathf.Lerp(0, 0.8f, fadeTime));
+            }
+            // A coroutine is started on every fade-in frame. The first one to finish, 0.2 s in,
+            // switches to fade-out and resets fadeTime.
+            StartCoroutine(WaitForFadeOut(.2f));
+        }
+
+        if (isCrossFadeOut)
+        {
+            fadeTime += Time.deltaTime / LoadingSplitter;
+            if (GetComponent<GUITexture>().color.a > 0)
+            {
+                GetComponent<GUITexture>().color = new Color(0.5f, 0.5f, 0.5f, Mathf.Lerp(0.8f, 0, fadeTime));
+            }
+        }
+    }
+    IEnumerator WaitForFadeOut(float tm)
+    {
+        yield return new WaitForSeconds(tm);
+        isCrosseFadeIn = false;
+        isCrossFadeOut = true;
+        fadeTime = 0;
+    }
+}
