@@ -758,11 +758,12 @@ public class _FoolBallManager : MonoBehaviour
 		}
 
 		// When fewer than two seconds remain, the turn is forced as a miss: currentScore = 0
-		// records a zero kick, and scoreAutoSet keeps this from firing again on later frames of
-		// the same turn.
+		// records a zero kick that counts in TotalKick like any other, and scoreAutoSet keeps this
+		// from firing again on later frames of the same turn.
 		if (elapseTime < 2 && !scoreAutoSet) {
 			isCanSwipe = false;
 			currentScore = 0;
+			TotalKick = 1;
 			scoreAutoSet = true;
 			HitIndex = 4;
 			Instantiate (GameNotification);
@@ -1391,7 +1392,7 @@ public class _FoolBallManager : MonoBehaviour
 
 		switch (value) {
 		case 1:
-			AchievementText.text = "Stiker";
+			AchievementText.text = "Striker";
 			break;
 		case 2:
 			AchievementText.text = "Star Striker";
