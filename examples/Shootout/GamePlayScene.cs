@@ -42,7 +42,7 @@ public static class GamePlayScene
 		keeper.AddComponent<_KeeperController> ();
 		GameObject body = Make ("GK_Body", keeper.transform, "goalkeeper", 0, 1, 0);
 		body.transform.localScale = new Vector3 (6, 5, 3);
-		body.AddComponent<CapsuleCollider> ();
+		body.AddComponent<CapsuleCollider> ().radius = 0.2f;
 		GameObject player = Make ("Player", null, "Player", 0, 0, -1);
 		player.AddComponent<Animation> ();
 		player.AddComponent<_PlayerController> ().fm = fm;
