@@ -143,6 +143,18 @@ public class _FoolBallManager : MonoBehaviour
 		INDEX_Shoe = PlayerPrefs.GetInt ("SPECIAL_SHOE");
 		INDEX_Skin = PlayerPrefs.GetInt ("SPECIAL_SKIN");
 		INDEX_Shorts = PlayerPrefs.GetInt ("SPECIAL_SHORTS");
+		// Slot 0 is the player's kit (a bought piece n is Texture_S_x[n - 1]), slot 1 the
+		// opponent's; switchTexture picks the special hair itself.
+		Current_TShirt.Add (INDEX_TShirt > 0 ? Texture_S_TShirt [INDEX_TShirt - 1] : Texture_TShirt [INDEX_PLAYER]);
+		Current_HairStyle.Add (Texture_HairStyle [INDEX_PLAYER]);
+		Current_Shoe.Add (INDEX_Shoe > 0 ? Texture_S_Shoe [INDEX_Shoe - 1] : Texture_Shoe [INDEX_PLAYER]);
+		Current_Skin.Add (INDEX_Skin > 0 ? Texture_S_Skin [INDEX_Skin - 1] : Texture_Skin [INDEX_PLAYER]);
+		Current_Shorts.Add (INDEX_Shorts > 0 ? Texture_S_Shorts [INDEX_Shorts - 1] : Texture_Shorts [INDEX_PLAYER]);
+		Current_TShirt.Add (Texture_TShirt [INDEX_AI]);
+		Current_HairStyle.Add (Texture_HairStyle [INDEX_AI]);
+		Current_Shoe.Add (Texture_Shoe [INDEX_AI]);
+		Current_Skin.Add (Texture_Skin [INDEX_AI]);
+		Current_Shorts.Add (Texture_Shorts [INDEX_AI]);
 
 		PlayerTeamNameText.text = CountrySerilize (PlayerPrefs.GetInt ("PlayerName")).ToUpper ();
 		AITeamNameText.text = CountrySerilize (PlayerPrefs.GetInt ("AIName")).ToUpper ();
@@ -870,6 +882,7 @@ public class _FoolBallManager : MonoBehaviour
 			// is disabled, and the AI kick is started after a random 0.5 to 2.5 seconds.
 			if (!isPlayerTurn) {
 				isCanSwipe = false;
+				switchTexture (1, 0);
 				StartCoroutine ("waitForAIKick", Random.Range (.5f, 2.5f));
 
 				isPlayerTurn = true;
@@ -879,6 +892,7 @@ public class _FoolBallManager : MonoBehaviour
 
 				isCanSwipe = true;
 				isPlayerTurn = false;
+				switchTexture (0, 1);
 				PlayerTurnIntro ();
 			}
 
@@ -918,6 +932,7 @@ public class _FoolBallManager : MonoBehaviour
 
 		if (!isPlayerTurn) {
 			isCanSwipe = false;
+			switchTexture (1, 0);
 			StartCoroutine ("waitForAIKick", Random.Range (.5f, 2.5f));
 
 			isPlayerTurn = true;
@@ -927,6 +942,7 @@ public class _FoolBallManager : MonoBehaviour
 
 			isCanSwipe = true;
 			isPlayerTurn = false;
+			switchTexture (0, 1);
 			PlayerTurnIntro ();
 		}
 
