@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Menu scenes for the tests: a main camera at the origin looking along z, and buttons (colliders
+/// with their tag, an animation and a material) laid out on a grid in front of it so each one
+/// can be tapped where the camera sees it.
+/// </summary>
+static class Menus
+{
+	static int placed;
+
+	public static Camera Start ()
+	{
+		Host.Fresh ();
+		placed = 0;
+		GameObject cam = GamePlayScene.Make ("Main Camera", null, "MainCamera");
+		cam.AddComponent<GoogleMobileAdsScript> ();
+		return cam.AddComponent<Camera> ();
+	}
+
+	/// <summary>A part of a menu: an object with an animation and a material.</summary>
+	public static GameObject Part (string name, GameObject parent = null)
+	{
+		GameObject go = GamePlayScene.Make (name, parent == null ? null : parent.transform);
+		go.AddComponent<Animation> ();
+		go.AddComponent<Renderer> ().material = new Material { name = name };
+		return go;
+	}
+
+	/// <summary>A button with the tag, in its own place on the grid.</summary>
+	public static GameObject Button (string tag, GameObject parent = null)
+	{
+		GameObject b = Part (tag, parent);
+		b.tag = tag;
+		b.transform.position = new Vector3 (-7 + 2 * (placed % 8), -3.5f + 2 * (placed / 8), 10);
+		b.AddComponent<BoxCollider> ();
+		placed++;
+		return b;
+	}
+
+	public static void Tap (GameObject button, Camera cam = null)
+	{
+		Host.TapOn (button, cam);
+	}
+
+	/// <summary>Taps the button, then waits out its half-second pulse and the action after it.</summary>
+	public static void Press (GameObject button, float wait = 0.6f)
+	{
+		Tap (button);
+		EngineHost.Advance (wait);
+	}
+}
