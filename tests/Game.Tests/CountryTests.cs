@@ -1,0 +1,210 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CountryTests
+{
+	CountrySelectScript select;
+	VersesMenu verses;
+	WorldCupVersesMenu cupVerses;
+	Material[] flags = Enumerable.Range (1, 32).Select (i => new Material { name = "Flag" + i }).ToArray ();
+
+	static GameObject Verses<T> (string name) where T : MonoBehaviour
+	{
+		GameObject v = GamePlayScene.Make (name, null);
+		v.AddComponent<T> ();
+		foreach (string part in new[] { "VersesFlag1", "VersesFlag2", "VersesReady", "VersesBackButton", "VersesBG" })
+			typeof(T).GetField (part).SetValue (v.GetComponent<T> (), Menus.Part (part, v));
+		v.SetActive (false);
+		return v;
+	}
+
+	/// <summary>The country screen as the flag buttons call it, with the versus screens it feeds.</summary>
+	void Build (int mode)
+	{
+		Menus.Start ();
+		PlayerPrefs.SetInt ("GameMode", mode);
+		GameObject parent = GamePlayScene.Make ("CountryParent", null);
+		GameObject go = GamePlayScene.Make ("CountrySelect", parent.transform);
+		go.AddComponent<AudioSource> ();
+		select = go.AddComponent<CountrySelectScript> ();
+		select.ParentObj = parent;
+		select.PanelObj = GamePlayScene.Make ("Panel", go.transform);
+		select.yourCountryTitle = GamePlayScene.Make ("YourTitle", go.transform);
+		select.opponentCountryTitle = GamePlayScene.Make ("OpponentTitle", go.transform);
+		select.BackButton = Menus.Button ("countryBackBtn", go);
+		select.ProfileMenu = GamePlayScene.Make ("Profile", null);
+		select.ProfileMenu.SetActive (false);
+		select.ModeSelectMenu = GamePlayScene.Make ("Modes", null);
+		select.ModeSelectMenu.SetActive (false);
+		select.MatArray = flags;
+		select.VersesMenuObject = Verses<VersesMenu> ("Verses");
+		verses = select.VersesMenuObject.GetComponent<VersesMenu> ();
+		select.WorldCupVersesMenuObject = Verses<WorldCupVersesMenu> ("CupVerses");
+		cupVerses = select.WorldCupVersesMenuObject.GetComponent<WorldCupVersesMenu> ();
+		EngineHost.Advance (0.1f);
+	}
+
+	[Fact]
+	public void TheLeaguePickStoresOwnCountryThenAnotherOpponentAndOpensTheProfile ()
+	{
+		Build (1);
+		GameObject three = GamePlayScene.Make ("Flag3", null, "3"), four = GamePlayScene.Make ("Flag4", null, "4");
+		foreach (GameObject f in new[] { three, four }) {
+			f.AddComponent<DisableFlag> ();
+			GamePlayScene.Make ("UISprite", f.transform).AddComponent<UISprite> ();
+		}
+		select.FlagSelect (3);
+		select.OnFlagClick ();
+		EngineHost.Advance (0.6f);
+		Assert.Equal (new[] { 3, 3, 3 }, new[] { "PlayerName", "PlayerTexture", "VersesFlag1Tex" }.Select (PlayerPrefs.GetInt));
+		Assert.Equal ("Flag3", verses.VersesFlag1.GetComponent<Renderer> ().material.name);
+		Assert.True (select.opponentCountryTitle.activeSelf);
+		Assert.Equal (0.2f, three.GetComponentsInChildren<UISprite> () [0].alpha);
+		Assert.Equal (1f, four.GetComponentsInChildren<UISprite> () [0].alpha);
+
+		select.FlagSelect (9);
+		select.OnFlagClick ();
+		EngineHost.Advance (0.6f);
+		Assert.Equal (new[] { 9, 9, 9 }, new[] { "AIName", "AITexture", "VersesFlag2Tex" }.Select (PlayerPrefs.GetInt));
+		Assert.Equal ("Flag9", verses.VersesFlag2.GetComponent<Renderer> ().material.name);
+		Assert.True (select.ProfileMenu.activeSelf);
+		Assert.False (select.ParentObj.activeSelf);
+	}
+
+	[Fact]
+	public void TheOwnCountryIsRefusedAsOpponentAndBackReturnsToModes ()
+	{
+		Build (1);
+		select.FlagSelect (5);
+		select.OnFlagClick ();
+		EngineHost.Advance (0.6f);
+		select.FlagSelect (5);
+		EngineHost.Advance (0.6f);
+		Assert.Equal (0, PlayerPrefs.GetInt ("AIName"));
+		Assert.False (select.ProfileMenu.activeSelf);
+		Assert.True (select.ParentObj.activeSelf);
+		Menus.Tap (select.BackButton);
+		EngineHost.Advance (0.6f);
+		Assert.True (select.ModeSelectMenu.activeSelf);
+		Assert.False (select.ParentObj.activeSelf);
+	}
+
+	[Fact]
+	public void TheCupDrawPutsTheOther31CountriesInSlotsOneTo31AndFacesSlotOne ()
+	{
+		Build (2);
+		foreach (int own in new[] { 1, 12, 32 }) {
+			select.gameObject.SetActive (false);
+			select.gameObject.SetActive (true);
+			select.FlagSelect (own);
+			int[] slots = Enumerable.Range (0, 32).Select (i => PlayerPrefs.GetInt ("VersesPlayer" + i)).ToArray ();
+			Assert.Equal (own, slots [0]);
+			Assert.Equal (Enumerable.Range (1, 32).Where (i => i != own), slots.Skip (1).OrderBy (i => i));
+			Assert.Equal (slots [1], PlayerPrefs.GetInt ("AIName"));
+			Assert.Equal ("Flag" + slots [1], cupVerses.VersesFlag2.GetComponent<Renderer> ().material.name);
+			Assert.Equal ("Flag" + own, cupVerses.VersesFlag1.GetComponent<Renderer> ().material.name);
+		}
+		select.OnFlagClick ();
+		EngineHost.Advance (0.6f);
+		Assert.True (select.ProfileMenu.activeSelf);
+	}
+
+	[Fact]
+	public void TappingFlagsPicksOwnCountryThenFadesItAmongTheOpponents ()
+	{
+		Camera cam = Menus.Start ();
+		GameObject root = GamePlayScene.Make ("CountryMenu", null);
+		root.AddComponent<AudioSource> ();
+		CountrySelectMenu menu = root.AddComponent<CountrySelectMenu> ();
+		menu.CountryCamera = cam;
+		menu.flagButtons = Enumerable.Range (1, 32).Select (i => Menus.Button ("" + i, root)).ToArray ();
+		foreach (GameObject f in menu.flagButtons)
+			f.layer = 17;
+		menu.flagMenuBackButton = Menus.Button ("FlagMenuBackButton", root);
+		menu.flagNextButton = Menus.Part ("Next", root);
+		menu.flagPrevButton = Menus.Part ("Prev", root);
+		menu.CountrySelectTitleButton = Menus.Part ("Title", root);
+		menu.CountryOppTitleButton = Menus.Part ("OppTitle", root);
+		menu.TestText = GamePlayScene.Text ("TestText", root.transform);
+		menu.VersesMenuObject = Verses<VersesMenu> ("Verses");
+		menu.ProfileMenuObject = GamePlayScene.Make ("Profile", null);
+		menu.ProfileMenuObject.SetActive (false);
+		EngineHost.Advance (0.1f);
+		Menus.Press (menu.flagButtons [2], 1.1f);
+		Assert.Equal (3, PlayerPrefs.GetInt ("PlayerName"));
+		Assert.Equal (0.2f, menu.flagButtons [2].GetComponent<Renderer> ().material.color.a);
+		Menus.Press (menu.flagButtons [2], 0.1f);
+		Assert.Equal (0, PlayerPrefs.GetInt ("AIName"));
+		Menus.Press (menu.flagButtons [8], 1.6f);
+		Assert.Equal (9, PlayerPrefs.GetInt ("AITexture"));
+		Assert.Equal ("9", menu.VersesMenuObject.GetComponent<VersesMenu> ().VersesFlag2.GetComponent<Renderer> ().material.name);
+		Assert.True (menu.ProfileMenuObject.activeSelf);
+		Assert.False (root.activeSelf);
+	}
+
+	[Fact]
+	public void TappingACupFlagDrawsTheOtherCountriesAndOpensTheProfile ()
+	{
+		Camera cam = Menus.Start ();
+		GameObject root = GamePlayScene.Make ("CupCountryMenu", null);
+		WorlCupCountrySelect menu = root.AddComponent<WorlCupCountrySelect> ();
+		menu.CountryCamera = cam;
+		menu.flagButtons = Enumerable.Range (1, 32).Select (i => Menus.Button ("" + i, root)).ToArray ();
+		foreach (GameObject f in menu.flagButtons)
+			f.layer = 17;
+		menu.flagMenuBackButton = Menus.Button ("FlagMenuBackButton", root);
+		menu.flagNextButton = Menus.Part ("Next", root);
+		menu.flagPrevButton = Menus.Part ("Prev", root);
+		menu.CountrySelectTitleButton = Menus.Part ("Title", root);
+		menu.TestText = GamePlayScene.Text ("TestText", root.transform);
+		menu.VersesMenuObject = Verses<WorldCupVersesMenu> ("CupVerses");
+		menu.ProfileMenuObject = GamePlayScene.Make ("Profile", null);
+		menu.ProfileMenuObject.SetActive (false);
+		EngineHost.Advance (0.1f);
+		Menus.Press (menu.flagButtons [6], 1.6f);
+		int[] slots = Enumerable.Range (0, 32).Select (i => PlayerPrefs.GetInt ("VersesPlayer" + i)).ToArray ();
+		Assert.Equal (Enumerable.Range (1, 32), slots.OrderBy (i => i));
+		Assert.Equal (new[] { 7, 7, slots [1] }, new[] { "PlayerName", "VersesFlag1Tex", "AIName" }.Select (PlayerPrefs.GetInt));
+		Assert.Equal ("" + slots [1], menu.VersesMenuObject.GetComponent<WorldCupVersesMenu> ().VersesFlag2.GetComponent<Renderer> ().material.name);
+		Assert.True (menu.ProfileMenuObject.activeSelf);
+		Assert.False (root.activeSelf);
+	}
+
+	[Fact]
+	public void VersusReadyStartsTheMatchOrTheCupWithCountersResetAndBackReturns ()
+	{
+		Menus.Start ();
+		GameObject countries = GamePlayScene.Make ("Countries", null);
+		countries.SetActive (false);
+		GameObject v = Verses<VersesMenu> ("Verses");
+		v.GetComponent<VersesMenu> ().CountrySelectMenu = countries;
+		v.SetActive (true);
+		foreach (GameObject part in new[] { v.GetComponent<VersesMenu> ().VersesReady, v.GetComponent<VersesMenu> ().VersesBackButton })
+			Menus.Button (part.name == "VersesReady" ? "VersesReady" : "VersesBack", part);
+		PlayerPrefs.SetInt ("GoalCount", 3);
+		EngineHost.Advance (0.1f);
+		Menus.Press (GameObject.FindWithTag ("VersesBack"), 1.6f);
+		Assert.True (countries.activeSelf);
+		Assert.False (v.activeSelf);
+		v.SetActive (true);
+		EngineHost.Advance (0.1f);
+		Menus.Tap (GameObject.FindWithTag ("VersesReady"));
+		Assert.Equal ("GamePlay", Application.loadedLevelName);
+		Assert.Equal (0, PlayerPrefs.GetInt ("GoalCount"));
+
+		Menus.Start ();
+		GameObject cup = Verses<WorldCupVersesMenu> ("CupVerses");
+		WorldCupVersesMenu cupMenu = cup.GetComponent<WorldCupVersesMenu> ();
+		cupMenu.StartUpTitle = Menus.Part ("StartUpTitle", cup);
+		cupMenu.TitleBG = GamePlayScene.Make ("TitleBG", null);
+		cup.SetActive (true);
+		Menus.Button ("VersesReady", cupMenu.VersesReady);
+		PlayerPrefs.SetInt ("RoundName", 4);
+		PlayerPrefs.SetInt ("TotalScore", 900);
+		EngineHost.Advance (0.1f);
+		Menus.Tap (GameObject.FindWithTag ("VersesReady"));
+		Assert.Equal ("WorldCup", Application.loadedLevelName);
+		Assert.Equal (new[] { 0, 0 }, new[] { "RoundName", "TotalScore" }.Select (PlayerPrefs.GetInt));
+	}
+}
