@@ -115,6 +115,11 @@ namespace UnityEngine
 		{
 			logs.Add ("" + message);
 		}
+
+		public static void LogException (Exception exception)
+		{
+			logs.Add (exception.GetType ().Name + ": " + exception.Message);
+		}
 	}
 
 	public enum KeyCode { None, Space, Escape, Home, Menu, G, I, Mouse0 }

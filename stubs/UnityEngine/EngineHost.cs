@@ -218,7 +218,10 @@ namespace UnityEngine
 			coroutines.RemoveAll (co => co.owner == c);
 		}
 
-		/// <summary>Calls a script's method by name, private and inherited ones included, as the engine's messages do.</summary>
+		/// <summary>
+		/// Calls a script's method by name, private and inherited ones included, as the engine's
+		/// messages do; an exception the script throws is logged and the game goes on.
+		/// </summary>
 		internal static object Call (Component target, string name, object value)
 		{
 			if (!(target is MonoBehaviour))
@@ -238,8 +241,8 @@ namespace UnityEngine
 			try {
 				return m.Invoke (target, m.GetParameters ().Length == 1 ? new[] { value } : null);
 			} catch (TargetInvocationException e) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
-				throw;
+				Debug.LogException (e.InnerException);
+				return null;
 			}
 		}
 

@@ -344,7 +344,14 @@ namespace UnityEngine
 			waitFor = null;
 			while (stack.Count > 0) {
 				IEnumerator top = stack.Peek ();
-				if (!top.MoveNext ()) {
+				bool more;
+				try {
+					more = top.MoveNext ();
+				} catch (Exception e) {
+					Debug.LogException (e);
+					break;
+				}
+				if (!more) {
 					stack.Pop ();
 					continue;
 				}

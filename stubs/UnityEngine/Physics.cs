@@ -1,6 +1,7 @@
 // Stand-in for the game engine's physics: box-shaped bounds from each collider's transform,
 // raycasts against them, rigidbodies moved by their velocity (and gravity), and the contact
-// messages OnCollisionEnter, OnTriggerEnter and OnTriggerExit. A moving body stops against a solid
+// messages OnCollisionEnter (a moving body's), OnTriggerEnter and OnTriggerExit (any body's, a
+// kinematic one moved by its transform too). A moving body stops against a solid
 // collider that has no moving body of its own (it does not pass through); no bouncing or friction.
 using System;
 using System.Collections.Generic;
@@ -202,7 +203,7 @@ namespace UnityEngine
 				for (int j = 0; j < all.Length; j++) {
 					Collider a = all [i], b = all [j];
 					Rigidbody ra = a.attachedRigidbody;
-					if (ra == null || ra.isKinematic || ra == b.attachedRigidbody || (j < i && b.attachedRigidbody != null && !b.attachedRigidbody.isKinematic))
+					if (ra == null || ra == b.attachedRigidbody || (j < i && b.attachedRigidbody != null))
 						continue;
 					if (Overlap (a, b))
 						now.Add ((a, b));
@@ -212,7 +213,7 @@ namespace UnityEngine
 					if (a.isTrigger || b.isTrigger) {
 						a.gameObject.SendMessage ("OnTriggerEnter", b);
 						b.gameObject.SendMessage ("OnTriggerEnter", a);
-					} else {
+					} else if (!a.attachedRigidbody.isKinematic || (b.attachedRigidbody != null && !b.attachedRigidbody.isKinematic)) {
 						a.gameObject.SendMessage ("OnCollisionEnter", new Collision { collider = b });
 						b.gameObject.SendMessage ("OnCollisionEnter", new Collision { collider = a });
 					}
