@@ -1,0 +1,73 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ProfileTests
+{
+	[Fact]
+	public void TheCardCarouselPicksThePictureTheTypedNameIsStoredAndTheStatsFollowTheSave ()
+	{
+		Menus.Start ();
+		Application.platform = RuntimePlatform.OSXEditor;
+		GamePlayScene.Make ("SaveGame", null).AddComponent<SaveGame> ();
+		PlayerManager stats = GamePlayScene.Make ("Stats", null).AddComponent<PlayerManager> ();
+		stats.Skill = GamePlayScene.Text ("Skill", null);
+		stats.MatchesWon = GamePlayScene.Text ("Won", null);
+		stats.MatchesLost = GamePlayScene.Text ("Lost", null);
+		stats.TotalMatches = GamePlayScene.Text ("Total", null);
+
+		GameObject root = GamePlayScene.Make ("Profile", null);
+		ProfileScript profile = root.AddComponent<ProfileScript> ();
+		profile.Player = Enumerable.Range (1, 8).Select (i => {
+			GameObject card = Menus.Part ("Card" + i, root);
+			card.GetComponent<Renderer> ().material.mainTexture = new Texture2D ("ChartSticker0" + i);
+			return card;
+		}).ToArray ();
+		profile.PlayerPos = Enumerable.Range (0, 8).Select (i => new Vector3 (i, 0, 20)).ToArray ();
+		profile.tex = GamePlayScene.Art ("Picture", 8);
+		profile.charMat = new Material ();
+		profile.ProfileBackButton = Menus.Button ("ProfileBackButton", root);
+		GameObject touch = Menus.Button ("touchobj", root);
+		GameObject newButton = Menus.Button ("NewBtn", root);
+		profile.MainMenu = GamePlayScene.Make ("MainMenu", null);
+		profile.MainMenu.SetActive (false);
+
+		GameObject entry = GamePlayScene.Make ("NameEntry", null);
+		NameEntryScript names = entry.AddComponent<NameEntryScript> ();
+		names.EditText = GamePlayScene.Text ("EditText", entry.transform);
+		GameObject edit = Menus.Button ("EditText", entry);
+		GameObject done = Menus.Button ("DoneBtn", entry);
+		names.ProfileMenu = root;
+		profile.NameEntry = entry;
+		entry.SetActive (false);
+		EngineHost.Advance (0.1f);
+		Assert.Equal (new[] { "Pro", "5", "5", "10" }, new[] { stats.Skill, stats.MatchesWon, stats.MatchesLost, stats.TotalMatches }.Select (t => t.text));
+		PlayerPrefs.SetInt ("MatchesWon", 7);
+		EngineHost.Advance (0.02f);
+		Assert.Equal ("7", stats.MatchesWon.text);
+
+		Menus.Press (touch, 0.1f);
+		Assert.Equal ("Picture1", profile.charMat.mainTexture.name);
+		Menus.Press (touch, 0.1f);
+		Assert.Equal ("Picture2", profile.charMat.mainTexture.name);
+
+		Menus.Press (newButton, 0.1f);
+		Assert.True (entry.activeSelf);
+		Assert.False (root.activeSelf);
+		Menus.Press (edit, 0.1f);
+		TouchScreenKeyboard.visible.text = "Rio";
+		EngineHost.Advance (0.1f);
+		Assert.Equal ("", names.EditText.text);
+		TouchScreenKeyboard.visible.done = true;
+		EngineHost.Advance (0.1f);
+		Assert.Equal ("Rio", names.EditText.text);
+		Assert.Equal ("Rio", PlayerPrefs.GetString ("PlayerName"));
+		Menus.Press (done, 0.1f);
+		Assert.True (root.activeSelf);
+		Assert.False (entry.activeSelf);
+
+		Menus.Press (profile.ProfileBackButton);
+		Assert.True (profile.MainMenu.activeSelf);
+		Assert.False (root.activeSelf);
+	}
+}

@@ -1,0 +1,159 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	BuyScript shop;
+	GameObject pieces, categories;
+
+	static GameObject Piece (string texture, GameObject parent)
+	{
+		GameObject p = Menus.Part (texture, parent);
+		p.GetComponent<Renderer> ().material.mainTexture = new Texture2D (texture);
+		return p;
+	}
+
+	static GameObject[] Pieces (string prefix, int count, GameObject parent)
+	{
+		return Enumerable.Range (1, count).Select (i => Piece (prefix + i, parent)).ToArray ();
+	}
+
+	static GameObject Hidden (string name)
+	{
+		GameObject go = GamePlayScene.Make (name, null);
+		go.SetActive (false);
+		return go;
+	}
+
+	void Build (int coins, int mode = 1)
+	{
+		Menus.Start ();
+		PlayerPrefs.SetInt ("TotalCoins", coins);
+		PlayerPrefs.SetInt ("PlayerTexture", 3);
+		PlayerPrefs.SetInt ("GameMode", mode);
+		GameObject root = GamePlayScene.Make ("Shop", null);
+		shop = root.AddComponent<BuyScript> ();
+		shop.Items = new[] { "Hairstyles", "Jersey", "shoes", "Shorts", "SkinTone" }.Select (c => Piece (c, root)).ToArray ();
+		shop.ItemPos = Enumerable.Range (0, 5).Select (i => new Vector3 (i, 5, 20)).ToArray ();
+		shop.PlayerPos = Enumerable.Range (0, 10).Select (i => new Vector3 (i, -5, 20)).ToArray ();
+		shop.HairStyle = Pieces ("Hairstyles", 10, root);
+		shop.Jersey = Pieces ("Jersey", 10, root);
+		shop.Shoes = Pieces ("shoes", 7, root);
+		shop.Shorts = Pieces ("Shorts", 10, root);
+		shop.SkinTone = Pieces ("skinTone", 4, root);
+		shop.ItemGroup = Enumerable.Range (0, 5).Select (i => GamePlayScene.Make ("Group" + i, root.transform)).ToArray ();
+		shop.PlayerHairStyle = Enumerable.Range (0, 10).Select (i => GamePlayScene.Make ("Hair" + i, root.transform)).ToArray ();
+		shop.NameEntry = Hidden ("NameEntry");
+		shop.NoCoinsMsg = Hidden ("NoCoins");
+		Menus.Button ("CloseBtn", shop.NoCoinsMsg);
+		shop.ProfileBackButton = Menus.Button ("ProfileBackButton", root);
+		shop.ProfileNextButton = Menus.Button ("NextBtn", root);
+		shop.BuyButton = Menus.Button ("BuyButton", root);
+		Menus.Button ("NewBtn", root);
+		Menus.Button ("touchobj", root);
+		Menus.Button ("touchItemObject", root);
+		shop.BuyCoinsText = GamePlayScene.Make ("BuyCoins", root.transform).AddComponent<TextMesh> ();
+		shop.CoinsDisplayText = GamePlayScene.Make ("Coins", root.transform).AddComponent<TextMesh> ();
+		shop.charMat = Enumerable.Range (0, 4).Select (i => new Material ()).ToArray ();
+		shop.PlayerJerseyTex = GamePlayScene.Art ("PJersey", 10);
+		shop.PlayerShoesTex = GamePlayScene.Art ("PShoes", 7);
+		shop.PlayerShortsTex = GamePlayScene.Art ("PShorts", 10);
+		shop.PlayerSkinToneTex = GamePlayScene.Art ("PSkin", 4);
+		shop.Texture_TShirt = GamePlayScene.Art ("TShirt", 32);
+		shop.Texture_Shoe = GamePlayScene.Art ("Shoe", 32);
+		shop.Texture_Shorts = GamePlayScene.Art ("Shorts", 32);
+		shop.Texture_Skin = GamePlayScene.Art ("Skin", 32);
+		shop.VersesMenuObj = Hidden ("Verses");
+		shop.WorldcupVersesMenuObj = Hidden ("CupVerses");
+		shop.LeagueCountrySelectMenu = Hidden ("Countries");
+		shop.WorldCupCountrySelectMenu = Hidden ("CupCountries");
+		EngineHost.Advance (0.1f);
+	}
+
+	/// <summary>A finger swipe down over the carousel with the tag.</summary>
+	static void SwipeDown (string tag)
+	{
+		Vector3 v = Camera.main.WorldToViewportPoint (GameObject.FindWithTag (tag).transform.position);
+		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height);
+		GamePlayScene.Swipe (at + new Vector2 (0, 15), at - new Vector2 (0, 15), 3);
+		EngineHost.Advance (0.02f);
+	}
+
+	static int[] Specials ()
+	{
+		return new[] { "SPECIAL_TSHIRT", "SPECIAL_HAIRSTYLE", "SPECIAL_SHOE", "SPECIAL_SHORTS", "SPECIAL_SKIN" }.Select (PlayerPrefs.GetInt).ToArray ();
+	}
+
+	[Fact]
+	public void BuyingTheCentredJerseyUnlocksItAndNextWearsItToTheVersusScreen ()
+	{
+		Build (250);
+		Assert.Equal ("TShirt3", shop.charMat [0].mainTexture.name);
+		SwipeDown ("touchobj");
+		Assert.Equal ("PJersey3", shop.charMat [0].mainTexture.name);
+		Assert.True (shop.BuyButton.activeSelf);
+		Assert.Equal ("100", shop.BuyCoinsText.text);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (150, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey3"));
+		Assert.False (shop.BuyButton.activeSelf);
+		Menus.Press (shop.ProfileNextButton);
+		Assert.Equal (new[] { 3, 0, 0, 0, 0 }, Specials ());
+		Assert.True (shop.VersesMenuObj.activeSelf);
+		Assert.False (shop.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void WithoutCoinsBuyShowsTheMessageAndBackAndNewLeaveTheShop ()
+	{
+		Build (99);
+		SwipeDown ("touchobj");
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.True (shop.NoCoinsMsg.activeSelf);
+		Assert.Equal (99, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Jersey3"));
+		Menus.Press (GameObject.FindWithTag ("CloseBtn"), 0.1f);
+		Assert.False (shop.NoCoinsMsg.activeSelf);
+		Menus.Press (shop.ProfileBackButton);
+		Assert.True (shop.LeagueCountrySelectMenu.activeSelf);
+
+		Build (99);
+		Menus.Press (GameObject.FindWithTag ("NewBtn"), 0.1f);
+		Assert.True (shop.NameEntry.activeSelf);
+		Assert.False (shop.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void APurchaseTakesExactlyOneHundredAndOnlyUnlockedPiecesAreWornInTheCup ()
+	{
+		Build (100, 2);
+		SwipeDown ("touchobj");
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (0, PlayerPrefs.GetInt ("TotalCoins"));
+		SwipeDown ("touchobj");
+		Assert.True (shop.BuyButton.activeSelf);
+		Menus.Press (shop.ProfileNextButton);
+		Assert.Equal (new[] { 0, 0, 0, 0, 0 }, Specials ());
+		Assert.True (shop.WorldcupVersesMenuObj.activeSelf);
+		Assert.False (shop.VersesMenuObj.activeSelf);
+	}
+
+	[Fact]
+	public void OnTheEditorClicksTurnBothCarouselsAndPickAHairstyle ()
+	{
+		Build (300);
+		Application.platform = RuntimePlatform.OSXEditor;
+		Menus.Press (GameObject.FindWithTag ("touchItemObject"), 0.1f);
+		Assert.True (shop.ItemGroup [0].activeSelf);
+		Assert.False (shop.ItemGroup [1].activeSelf);
+		Menus.Press (GameObject.FindWithTag ("touchobj"), 0.1f);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (200, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.Equal (1, shop.PlayerHairStyle.Count (h => h.activeSelf));
+		int n = System.Array.FindIndex (shop.PlayerHairStyle, h => h.activeSelf) + 1;
+		Assert.Equal (1, PlayerPrefs.GetInt ("Hairstyle" + n));
+		Menus.Press (shop.ProfileNextButton);
+		Assert.Equal (new[] { 0, n, 0, 0, 0 }, Specials ());
+	}
+}
