@@ -49,8 +49,9 @@ public class WorldCupMenuScript : MonoBehaviour
 			HairStyle[i].SetActive(false);
 		}
 
-		// Only the saved hairstyle stays visible; the saved index must be below the array length.
-		HairStyle [INDEX_HairStyle].SetActive (true);
+		// Only the saved hairstyle stays visible: as in the match, piece n (1 to 10) is model n - 1
+		// and none (0) is model 0.
+		HairStyle [INDEX_HairStyle > 0 ? INDEX_HairStyle - 1 : 0].SetActive (true);
 	}
 	#endregion
 

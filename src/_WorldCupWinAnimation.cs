@@ -21,13 +21,13 @@ public class _WorldCupWinAnimation : MonoBehaviour {
 		// After 6 seconds it spawns the fade, then waits one more second before loading
 		// EndWorldCup.
 		StartCoroutine(WaitForreload(6f));
-		// The stored value is used as a 0-based index into 10 hair models, so it must be from 0 to
-		// 9.
+		// As in the match, a bought piece n (1 to 10) shows hair model n - 1 and none (0) shows
+		// model 0.
 		INDEX_HairStyle = PlayerPrefs.GetInt("SPECIAL_HAIRSTYLE");
 		for(int _i=0;_i<10; _i++){
 			Model_Player_HairStyle[_i].SetActive(false);
 		}
-		Model_Player_HairStyle[INDEX_HairStyle].SetActive(true);
+		Model_Player_HairStyle[INDEX_HairStyle > 0 ? INDEX_HairStyle - 1 : 0].SetActive(true);
 	}
 
 	IEnumerator WaitForreload(float tm){

@@ -5,12 +5,12 @@ using UnityEngine;
 /// and wires their public fields, as the engine's scene file would. The sizes and places are this
 /// builder's: the ball on the spot at z 0, a touch wall just beyond it, the keeper's trigger zones
 /// at z 8.5, the keeper at z 9, the goal and miss colliders behind the line at z 10, and the pitch
-/// the ball rests on. Missing
+/// the ball rests on. Camera_Main carries the cup's between-rounds versus menu. Missing
 /// art is a blank placeholder texture with a name.
 /// </summary>
 public static class GamePlayScene
 {
-	public const int TouchLayer = 8, ZoneLayer = 9;
+	public const int TouchLayer = 8, ZoneLayer = 9, VersusLayer = 12;
 	static readonly string[] ZoneTags = {
 		"a_highleft", "a_up", "a_highright",
 		"a_left", "a_jump_l", "a_right",
@@ -24,11 +24,24 @@ public static class GamePlayScene
 		camMain.AddComponent<Animation> ();
 		WorldCupManager cup = camMain.AddComponent<WorldCupManager> ();
 		cup.VersesMenu = Make ("VersesMenu", null);
+		WorldCupIngameVersesMenu vs = cup.VersesMenu.AddComponent<WorldCupIngameVersesMenu> ();
+		vs.vsMenuLm = 1 << VersusLayer;
+		vs.VersesFlag1 = cup.VersesFlag1 = Part ("VersesFlag1", cup.VersesMenu);
+		vs.VersesFlag2 = cup.VersesFlag2 = Part ("VersesFlag2", cup.VersesMenu);
+		vs.VersesBackButton = Part ("VersesBack", cup.VersesMenu);
+		vs.VersesBG = Part ("VersesBG", cup.VersesMenu);
+		vs.VersesReady = Part ("VersesReady", cup.VersesMenu, "VersesReady");
+		vs.VersesReady.transform.position = new Vector3 (0, 1, -1);
+		vs.VersesReady.transform.localScale = new Vector3 (1, 0.4f, 0.1f);
+		vs.VersesReady.layer = VersusLayer;
+		vs.VersesReady.AddComponent<BoxCollider> ();
+		vs.Round2Title = Part ("Round2Title", cup.VersesMenu);
+		vs.Round3Title = Part ("Round3Title", cup.VersesMenu);
+		vs.Round16Title = Part ("Round16Title", cup.VersesMenu);
+		vs.QuarterFinalTitle = Part ("QuarterFinalTitle", cup.VersesMenu);
+		vs.SemiFinalTitle = Part ("SemiFinalTitle", cup.VersesMenu);
+		vs.FinalTitle = Part ("FinalTitle", cup.VersesMenu);
 		cup.VersesMenu.SetActive (false);
-		cup.VersesFlag1 = Make ("VersesFlag1", null);
-		cup.VersesFlag1.AddComponent<Renderer> ();
-		cup.VersesFlag2 = Make ("VersesFlag2", null);
-		cup.VersesFlag2.AddComponent<Renderer> ();
 		cup.MatArray = new Material[32];
 		for (int i = 0; i < 32; i++)
 			cup.MatArray [i] = new Material { name = "Flag" + (i + 1), mainTexture = new Texture2D ("Flag" + (i + 1)) };
@@ -233,6 +246,15 @@ public static class GamePlayScene
 		go.transform.localPosition = new Vector3 (x, y, z);
 		if (tag != null)
 			go.tag = tag;
+		return go;
+	}
+
+	/// <summary>A menu part: an object with an animation and a renderer.</summary>
+	public static GameObject Part (string name, GameObject parent, string tag = null)
+	{
+		GameObject go = Make (name, parent.transform, tag);
+		go.AddComponent<Animation> ();
+		go.AddComponent<Renderer> ();
 		return go;
 	}
 

@@ -12,6 +12,12 @@ static class Menus
 	public static Camera Start ()
 	{
 		Host.Fresh ();
+		return Camera ();
+	}
+
+	/// <summary>The menu scene's main camera, named as the scripts look it up.</summary>
+	public static Camera Camera ()
+	{
 		placed = 0;
 		GameObject cam = GamePlayScene.Make ("Main Camera", null, "MainCamera");
 		cam.AddComponent<GoogleMobileAdsScript> ();
