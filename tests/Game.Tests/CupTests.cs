@@ -66,6 +66,7 @@ public class CupTests
 		StartCup (5);
 		PlayerPrefs.SetInt ("SPECIAL_HAIRSTYLE", 10);
 		PlayerPrefs.SetInt ("TotalCoins", 40);
+		PlayerPrefs.SetInt ("WinWorldCupCount", 4);
 		string[] titles = { "Round2Title", "Round3Title", "Round16Title", "QuarterFinalTitle", "SemiFinalTitle", "FinalTitle" };
 		for (int round = 1; round <= 6; round++) {
 			PlayAndNext (1, 0);
@@ -81,8 +82,8 @@ public class CupTests
 		_FoolBallManager fm = GameObject.Find ("_FootBallManager").GetComponent<_FoolBallManager> ();
 		PlayAndNext (1, 0);
 		Assert.Equal ("WorldcupCelebration", Application.loadedLevelName);
-		Assert.Equal (new[] { 1, 1, 340 }, new[] { "Ach_CupWinner", "WinWorldCupCount", "TotalCoins" }.Select (PlayerPrefs.GetInt));
-		Assert.Equal ("Cup Winner", fm.AchievementText.text);
+		Assert.Equal (new[] { 1, 5, 1, 340 }, new[] { "Ach_CupWinner", "WinWorldCupCount", "Ach_LegendaryPlayer", "TotalCoins" }.Select (PlayerPrefs.GetInt));
+		Assert.Equal ("Legendary Player", fm.AchievementText.text);
 		Assert.True (GameObject.Find ("Hair10").activeSelf);
 		EngineHost.Advance (6.1f);
 		Assert.NotNull (GameObject.Find ("CroseFadeTransition(Clone)"));
