@@ -294,8 +294,9 @@ public class _CH_SwipeController : MonoBehaviour {
     {
 
        
-        // && binds tighter than ||, so isWaveParticle affects only the miss tag.
-        if (coll.collider.tag == "target" || coll.collider.tag == "danger" || coll.collider.tag == "box" || coll.collider.tag == "miss" && !isWaveParticle)
+        // isWaveParticle lets the shock wave and the idle clip play once per ball, on its first
+        // target, danger, box or miss contact.
+        if ((coll.collider.tag == "target" || coll.collider.tag == "danger" || coll.collider.tag == "box" || coll.collider.tag == "miss") && !isWaveParticle)
         {
             isWaveParticle = true;
             GameObject o = (GameObject)Instantiate(ShockWave);

@@ -418,8 +418,8 @@ public class _ChallengeManager : MonoBehaviour {
             
 
         }
-        // A new ball and stack are spawned and boxes retagged every time, because LoadGameQuickly
-        // only waits.
+        // A new ball and stack are spawned and more boxes retagged for the next kick; once the
+        // level's kicks are used up, LoadGameQuickly loads the scene again for a new try.
         Instantiate(FootBall);
         Instantiate(BallStack);
         InitilizeGame();
@@ -432,6 +432,7 @@ public class _ChallengeManager : MonoBehaviour {
     IEnumerator LoadGameQuickly()
     {
         yield return new WaitForSeconds(0.1f);
+        Application.LoadLevel("ChallengeMode");
     }
 
 
@@ -439,6 +440,7 @@ public class _ChallengeManager : MonoBehaviour {
     IEnumerator ReLoadGame()
     {
         yield return new WaitForSeconds(3.1f);
+        Application.LoadLevel("ChallengeMode");
     }
 
     /// <summary>
