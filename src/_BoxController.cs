@@ -150,10 +150,6 @@ public class _BoxController : MonoBehaviour {
               
                 o.GetComponent<GUIText>().fontSize = GameFontSize * 2;
 
-                // The ball also sends LevelUpdate when it hits a target, so a target hit counts
-                // twice.
-                CHManager.SendMessage("LevelUpdate");
-                
                 StartCoroutine(WaitForNormal());
             }
 
