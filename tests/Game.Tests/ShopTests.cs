@@ -5,7 +5,6 @@ using Xunit;
 public class ShopTests
 {
 	BuyScript shop;
-	GameObject pieces, categories;
 
 	static GameObject Piece (string texture, GameObject parent)
 	{
