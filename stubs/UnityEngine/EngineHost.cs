@@ -76,7 +76,7 @@ namespace UnityEngine
 		/// <summary>Moves the game on by the given seconds of real time, in frames of Time.fixedDeltaTime.</summary>
 		public static void Advance (float seconds)
 		{
-			int frames = Math.Max (1, (int)Math.Round (seconds / Time.fixedDeltaTime));
+			int frames = Math.Max (1, (int)Math.Round (seconds / Time.fixedDeltaTime, MidpointRounding.AwayFromZero));
 			for (int i = 0; i < frames; i++)
 				Frame ();
 		}
