@@ -110,26 +110,35 @@ public class CountryTests
 		Assert.True (select.ProfileMenu.activeSelf);
 	}
 
+	/// <summary>A flag menu: 32 flags tagged "1".."32" on layer 17 and the parts both flag menus share.</summary>
+	static T FlagMenu<T, V> () where T : MonoBehaviour where V : MonoBehaviour
+	{
+		Camera cam = Menus.Start ();
+		GameObject root = GamePlayScene.Make ("FlagMenu", null);
+		root.AddComponent<AudioSource> ();
+		T menu = root.AddComponent<T> ();
+		GameObject[] flags = Enumerable.Range (1, 32).Select (i => Menus.Button ("" + i, root)).ToArray ();
+		foreach (GameObject f in flags)
+			f.layer = 17;
+		GameObject profile = GamePlayScene.Make ("Profile", null);
+		profile.SetActive (false);
+		var parts = new System.Collections.Generic.Dictionary<string, object> {
+			{ "CountryCamera", cam }, { "flagButtons", flags }, { "flagMenuBackButton", Menus.Button ("FlagMenuBackButton", root) },
+			{ "flagNextButton", Menus.Part ("Next", root) }, { "flagPrevButton", Menus.Part ("Prev", root) },
+			{ "CountrySelectTitleButton", Menus.Part ("Title", root) }, { "TestText", GamePlayScene.Text ("TestText", root.transform) },
+			{ "VersesMenuObject", Verses<V> ("Verses") }, { "ProfileMenuObject", profile }
+		};
+		foreach (var part in parts)
+			typeof(T).GetField (part.Key).SetValue (menu, part.Value);
+		return menu;
+	}
+
 	[Fact]
 	public void TappingFlagsPicksOwnCountryThenFadesItAmongTheOpponents ()
 	{
-		Camera cam = Menus.Start ();
-		GameObject root = GamePlayScene.Make ("CountryMenu", null);
-		root.AddComponent<AudioSource> ();
-		CountrySelectMenu menu = root.AddComponent<CountrySelectMenu> ();
-		menu.CountryCamera = cam;
-		menu.flagButtons = Enumerable.Range (1, 32).Select (i => Menus.Button ("" + i, root)).ToArray ();
-		foreach (GameObject f in menu.flagButtons)
-			f.layer = 17;
-		menu.flagMenuBackButton = Menus.Button ("FlagMenuBackButton", root);
-		menu.flagNextButton = Menus.Part ("Next", root);
-		menu.flagPrevButton = Menus.Part ("Prev", root);
-		menu.CountrySelectTitleButton = Menus.Part ("Title", root);
+		CountrySelectMenu menu = FlagMenu<CountrySelectMenu, VersesMenu> ();
+		GameObject root = menu.gameObject;
 		menu.CountryOppTitleButton = Menus.Part ("OppTitle", root);
-		menu.TestText = GamePlayScene.Text ("TestText", root.transform);
-		menu.VersesMenuObject = Verses<VersesMenu> ("Verses");
-		menu.ProfileMenuObject = GamePlayScene.Make ("Profile", null);
-		menu.ProfileMenuObject.SetActive (false);
 		EngineHost.Advance (0.1f);
 		Menus.Press (menu.flagButtons [2], 1.1f);
 		Assert.Equal (3, PlayerPrefs.GetInt ("PlayerName"));
@@ -146,21 +155,8 @@ public class CountryTests
 	[Fact]
 	public void TappingACupFlagDrawsTheOtherCountriesAndOpensTheProfile ()
 	{
-		Camera cam = Menus.Start ();
-		GameObject root = GamePlayScene.Make ("CupCountryMenu", null);
-		WorlCupCountrySelect menu = root.AddComponent<WorlCupCountrySelect> ();
-		menu.CountryCamera = cam;
-		menu.flagButtons = Enumerable.Range (1, 32).Select (i => Menus.Button ("" + i, root)).ToArray ();
-		foreach (GameObject f in menu.flagButtons)
-			f.layer = 17;
-		menu.flagMenuBackButton = Menus.Button ("FlagMenuBackButton", root);
-		menu.flagNextButton = Menus.Part ("Next", root);
-		menu.flagPrevButton = Menus.Part ("Prev", root);
-		menu.CountrySelectTitleButton = Menus.Part ("Title", root);
-		menu.TestText = GamePlayScene.Text ("TestText", root.transform);
-		menu.VersesMenuObject = Verses<WorldCupVersesMenu> ("CupVerses");
-		menu.ProfileMenuObject = GamePlayScene.Make ("Profile", null);
-		menu.ProfileMenuObject.SetActive (false);
+		WorlCupCountrySelect menu = FlagMenu<WorlCupCountrySelect, WorldCupVersesMenu> ();
+		GameObject root = menu.gameObject;
 		EngineHost.Advance (0.1f);
 		Menus.Press (menu.flagButtons [6], 1.6f);
 		int[] slots = Enumerable.Range (0, 32).Select (i => PlayerPrefs.GetInt ("VersesPlayer" + i)).ToArray ();
