@@ -7,9 +7,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, Android, IPhonePlayer, WindowsEditor }
+	public enum RuntimePlatform { OSXEditor, Android }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -122,9 +122,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Space, Escape, Home, Menu, G, I, Mouse0 }
+	public enum KeyCode { Space, Escape, Home, Menu, G, I, Mouse0 }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{

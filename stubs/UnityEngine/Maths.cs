@@ -63,10 +63,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this (x, y, 0)
-		{
-		}
-
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
@@ -93,11 +89,6 @@ namespace UnityEngine
 		public static Vector3 ClampMagnitude (Vector3 v, float maxLength)
 		{
 			return v.magnitude > maxLength ? v.normalized * maxLength : v;
-		}
-
-		public static float Distance (Vector3 a, Vector3 b)
-		{
-			return (a - b).magnitude;
 		}
 
 		public static float Dot (Vector3 a, Vector3 b)

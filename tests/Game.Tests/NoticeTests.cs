@@ -124,18 +124,18 @@ public class TrailTests
 		swipe.trailPrefab = EngineHost.Prefab (GamePlayScene.Make ("MouseTrail", null, "trail"));
 		swipe.trailPrefab.AddComponent<_Trail_particle_move> ();
 		EngineHost.Advance (0.02f);
-		Input.SetMouse (0, new Vector3 (100, 100), true);
+		Input.SetMouse (0, new Vector3 (100, 100, 0), true);
 		EngineHost.Advance (0.02f);
 		GameObject mouseTrail = GameObject.Find ("MouseTrail(Clone)");
 		Assert.NotNull (mouseTrail);
-		Input.SetMouse (0, new Vector3 (700, 500), null);
+		Input.SetMouse (0, new Vector3 (700, 500, 0), null);
 		EngineHost.Advance (0.02f);
-		Assert.Equal (camera.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (700, 500)), mouseTrail.transform.position);
-		Input.SetMouse (0, new Vector3 (700, 500), false);
-		Input.SetMouse (0, new Vector3 (700, 500), true);
+		Assert.Equal (camera.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (700, 500, 0)), mouseTrail.transform.position);
+		Input.SetMouse (0, new Vector3 (700, 500, 0), false);
+		Input.SetMouse (0, new Vector3 (700, 500, 0), true);
 		EngineHost.Advance (0.02f);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("trail"));
-		Input.SetMouse (0, new Vector3 (700, 500), false);
+		Input.SetMouse (0, new Vector3 (700, 500, 0), false);
 		EngineHost.Advance (2.1f);
 		Assert.False (mouseTrail);
 	}
