@@ -112,7 +112,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool loop;
 		public bool isPlaying;
 		/// <summary>Every clip played with PlayOneShot, in order.</summary>
