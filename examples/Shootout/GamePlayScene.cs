@@ -59,6 +59,7 @@ public static class GamePlayScene
 		GameObject player = Make ("Player", null, "Player", 0, 0, -1);
 		player.AddComponent<Animation> ();
 		player.AddComponent<_PlayerController> ().fm = fm;
+		player.AddComponent<PlayerAction> ();
 
 		GameObject camKeeper = Make ("Camera_GoalKeeper", null, null, 0, 1, -3);
 		camKeeper.AddComponent<Camera> ();
