@@ -38,6 +38,7 @@ public class ModeTests
 		ch.ModeSelectObj = root;
 		ch.LogoObj = GamePlayScene.Make ("Logo", null);
 		Menus.Button ("chplay", modes.CHModeOptions);
+		Menus.Button ("chback", modes.CHModeOptions);
 		modes.CHModeOptions.SetActive (false);
 		modes.MenuBG = GamePlayScene.Make ("MenuBG", null);
 		modes.CoinsText = GamePlayScene.Text ("Coins", root.transform);
@@ -83,6 +84,12 @@ public class ModeTests
 		Assert.True (modes.CHModeOptions.activeSelf);
 		Menus.Press (Tagged ("chplay"), 1.1f);
 		Assert.Equal ("ChallengeMode", Application.loadedLevelName);
+
+		Build (0);
+		Menus.Press (modes.ChallangeModeButton, 1.1f);
+		Menus.Press (Tagged ("chback"), 0.1f);
+		Assert.False (modes.CHModeOptions.activeSelf);
+		Assert.True (modes.gameObject.activeSelf);
 
 		Build (0);
 		Menus.Press (modes.ModeSelectionBackButton);
