@@ -250,12 +250,12 @@ public static class GamePlayScene
 		return go;
 	}
 
-	/// <summary>A menu part: an object with an animation and a renderer.</summary>
+	/// <summary>A menu part: an object with an animation and a material of its name.</summary>
 	public static GameObject Part (string name, GameObject parent, string tag = null)
 	{
-		GameObject go = Make (name, parent.transform, tag);
+		GameObject go = Make (name, parent == null ? null : parent.transform, tag);
 		go.AddComponent<Animation> ();
-		go.AddComponent<Renderer> ();
+		go.AddComponent<Renderer> ().material = new Material { name = name };
 		return go;
 	}
 

@@ -45,7 +45,7 @@ public class ChallengeTests
 		go.TextScoreDisplay = GamePlayScene.Text ("OverScore", over.transform);
 		cm.GameOver = EngineHost.Prefab (over);
 		for (int i = 0; i < 21; i++) {
-			GameObject box = Menus.Part ("Box" + i, null);
+			GameObject box = GamePlayScene.Part ("Box" + i, null);
 			box.tag = "box";
 			box.transform.position = new Vector3 (-6 + 2 * (i % 7), 1 + 2 * (i / 7), 15);
 			box.AddComponent<BoxCollider> ();

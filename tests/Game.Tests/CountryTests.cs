@@ -14,7 +14,7 @@ public class CountryTests
 		GameObject v = GamePlayScene.Make (name, null);
 		v.AddComponent<T> ();
 		foreach (string part in new[] { "VersesFlag1", "VersesFlag2", "VersesReady", "VersesBackButton", "VersesBG" })
-			typeof(T).GetField (part).SetValue (v.GetComponent<T> (), Menus.Part (part, v));
+			typeof(T).GetField (part).SetValue (v.GetComponent<T> (), GamePlayScene.Part (part, v));
 		v.SetActive (false);
 		return v;
 	}
@@ -124,8 +124,8 @@ public class CountryTests
 		profile.SetActive (false);
 		var parts = new System.Collections.Generic.Dictionary<string, object> {
 			{ "CountryCamera", cam }, { "flagButtons", flags }, { "flagMenuBackButton", Menus.Button ("FlagMenuBackButton", root) },
-			{ "flagNextButton", Menus.Part ("Next", root) }, { "flagPrevButton", Menus.Part ("Prev", root) },
-			{ "CountrySelectTitleButton", Menus.Part ("Title", root) }, { "TestText", GamePlayScene.Text ("TestText", root.transform) },
+			{ "flagNextButton", GamePlayScene.Part ("Next", root) }, { "flagPrevButton", GamePlayScene.Part ("Prev", root) },
+			{ "CountrySelectTitleButton", GamePlayScene.Part ("Title", root) }, { "TestText", GamePlayScene.Text ("TestText", root.transform) },
 			{ "VersesMenuObject", Verses<V> ("Verses") }, { "ProfileMenuObject", profile }
 		};
 		foreach (var part in parts)
@@ -138,7 +138,7 @@ public class CountryTests
 	{
 		CountrySelectMenu menu = FlagMenu<CountrySelectMenu, VersesMenu> ();
 		GameObject root = menu.gameObject;
-		menu.CountryOppTitleButton = Menus.Part ("OppTitle", root);
+		menu.CountryOppTitleButton = GamePlayScene.Part ("OppTitle", root);
 		EngineHost.Advance (0.1f);
 		Menus.Press (menu.flagButtons [2], 1.1f);
 		Assert.Equal (3, PlayerPrefs.GetInt ("PlayerName"));
@@ -192,7 +192,7 @@ public class CountryTests
 		Menus.Start ();
 		GameObject cup = Verses<WorldCupVersesMenu> ("CupVerses");
 		WorldCupVersesMenu cupMenu = cup.GetComponent<WorldCupVersesMenu> ();
-		cupMenu.StartUpTitle = Menus.Part ("StartUpTitle", cup);
+		cupMenu.StartUpTitle = GamePlayScene.Part ("StartUpTitle", cup);
 		cupMenu.TitleBG = GamePlayScene.Make ("TitleBG", null);
 		cup.SetActive (true);
 		Menus.Button ("VersesReady", cupMenu.VersesReady);

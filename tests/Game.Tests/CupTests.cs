@@ -26,7 +26,7 @@ public class CupTests
 			end.AddComponent<AudioSource> ();
 			WorldCupMenuScript menu = end.AddComponent<WorldCupMenuScript> ();
 			menu.mask = 1 << 8;
-			menu.WinnerFlag = Menus.Part ("WinnerFlag", end);
+			menu.WinnerFlag = GamePlayScene.Part ("WinnerFlag", end);
 			menu.CoinsText = GamePlayScene.Make ("Coins", end.transform).AddComponent<TextMesh> ();
 			menu.ScoreText = GamePlayScene.Make ("Score", end.transform).AddComponent<TextMesh> ();
 			menu.HairStyle = Hair (end);

@@ -24,19 +24,10 @@ static class Menus
 		return cam.AddComponent<Camera> ();
 	}
 
-	/// <summary>A part of a menu: an object with an animation and a material.</summary>
-	public static GameObject Part (string name, GameObject parent = null)
-	{
-		GameObject go = GamePlayScene.Make (name, parent == null ? null : parent.transform);
-		go.AddComponent<Animation> ();
-		go.AddComponent<Renderer> ().material = new Material { name = name };
-		return go;
-	}
-
 	/// <summary>A button with the tag, in its own place on the grid.</summary>
 	public static GameObject Button (string tag, GameObject parent = null)
 	{
-		GameObject b = Part (tag, parent);
+		GameObject b = GamePlayScene.Part (tag, parent);
 		b.tag = tag;
 		b.transform.position = new Vector3 (-7 + 2 * (placed % 8), -3.5f + 2 * (placed / 8), 10);
 		b.AddComponent<BoxCollider> ();

@@ -31,7 +31,7 @@ public class ModeTests
 		modes.CoinsShortMessage = GamePlayScene.Make ("CoinsShort", root.transform);
 		modes.CoinsShortMessageWC = GamePlayScene.Make ("CoinsShortWC", root.transform);
 		modes.CoinsShortMessageWC.SetActive (false);
-		modes.CHModeOptions = Menus.Part ("CHModeOptions");
+		modes.CHModeOptions = GamePlayScene.Part ("CHModeOptions", null);
 		modes.CHModeOptions.AddComponent<AudioSource> ();
 		_HandleCHMenu ch = modes.CHModeOptions.AddComponent<_HandleCHMenu> ();
 		ch.lm = 1 << 8;

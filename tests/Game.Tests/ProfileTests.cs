@@ -19,7 +19,7 @@ public class ProfileTests
 		GameObject root = GamePlayScene.Make ("Profile", null);
 		ProfileScript profile = root.AddComponent<ProfileScript> ();
 		profile.Player = Enumerable.Range (1, 8).Select (i => {
-			GameObject card = Menus.Part ("Card" + i, root);
+			GameObject card = GamePlayScene.Part ("Card" + i, root);
 			card.GetComponent<Renderer> ().material.mainTexture = new Texture2D ("ChartSticker0" + i);
 			return card;
 		}).ToArray ();

@@ -8,7 +8,7 @@ public class ServiceTests
 {
 	static GameObject[] Parts (string name, int count, GameObject parent)
 	{
-		return Enumerable.Range (0, count).Select (i => Menus.Part (name + i, parent)).ToArray ();
+		return Enumerable.Range (0, count).Select (i => GamePlayScene.Part (name + i, parent)).ToArray ();
 	}
 
 	[Fact]
@@ -19,7 +19,7 @@ public class ServiceTests
 		AchievementScript ach = root.AddComponent<AchievementScript> ();
 		ach.AchCamera = cam;
 		ach.AchievementCam = GamePlayScene.Make ("AchCam", null);
-		ach.AchTitle = Menus.Part ("AchTitle", root);
+		ach.AchTitle = GamePlayScene.Part ("AchTitle", root);
 		ach.AchBackButton = Menus.Button ("AchievementBackButton", root);
 		ach.AchievementBgObject = Parts ("Bg", 3, root);
 		ach.AchievementFbBtn = Parts ("Fb", 3, root);
@@ -49,13 +49,13 @@ public class ServiceTests
 		LeaderboardScript board = root.AddComponent<LeaderboardScript> ();
 		board.LeaderboardCamera = cam;
 		board.LeaderboardCam = GamePlayScene.Make ("BoardCam", null);
-		board.LeaderboardTitle = Menus.Part ("Title", root);
-		board.LeaderboardHeaderBg = Menus.Part ("Header", root);
-		board.LeaderboardMyRankBtn = Menus.Part ("MyRank", root);
+		board.LeaderboardTitle = GamePlayScene.Part ("Title", root);
+		board.LeaderboardHeaderBg = GamePlayScene.Part ("Header", root);
+		board.LeaderboardMyRankBtn = GamePlayScene.Part ("MyRank", root);
 		board.LeaderboardBackButton = Menus.Button ("AchievementBackButton", root);
-		board.LeaderBoardTextPrefab = EngineHost.Prefab (Menus.Part ("RowText", null));
+		board.LeaderBoardTextPrefab = EngineHost.Prefab (GamePlayScene.Part ("RowText", null));
 		board.LeaderBoardTextPrefab.tag = "row";
-		board.LeaderBoardRowBGPrefab = EngineHost.Prefab (Menus.Part ("RowBg", null));
+		board.LeaderBoardRowBGPrefab = EngineHost.Prefab (GamePlayScene.Part ("RowBg", null));
 		board.TextPosition = GamePlayScene.Make ("TextPos", null, null, -3, 0, 20);
 		board.RowBgPosition = GamePlayScene.Make ("RowPos", null, null, 3, 0, 20);
 		board.MenuLogo = GamePlayScene.Make ("Logo", null);

@@ -8,7 +8,7 @@ public class ShopTests
 
 	static GameObject Piece (string texture, GameObject parent)
 	{
-		GameObject p = Menus.Part (texture, parent);
+		GameObject p = GamePlayScene.Part (texture, parent);
 		p.GetComponent<Renderer> ().material.mainTexture = new Texture2D (texture);
 		return p;
 	}

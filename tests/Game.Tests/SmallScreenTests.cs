@@ -6,11 +6,10 @@ public class SmallScreenTests
 	[Fact]
 	public void OkClosesTheBoxGoLoadsTheMenuIMakesABallAndSpacePressesArePrinted ()
 	{
-		Host.Fresh ();
-		Host.MainCamera ();
+		Menus.Start ();
 		GameObject box = GamePlayScene.Make ("NoConnection", null);
 		box.AddComponent<NoConnection> ();
-		GameObject ok = Host.Button ("OkBtn");
+		GameObject ok = Menus.Button ("OkBtn");
 		GameObject menu = GamePlayScene.Make ("TempMenu", null);
 		menu.AddComponent<AudioSource> ();
 		TempMenu temp = menu.AddComponent<TempMenu> ();

@@ -16,7 +16,7 @@ public class WheelTests
 		turn.lm = 1 << layer;
 		for (int i = 0; i < 10; i++) {
 			double a = i * System.Math.PI / 5;
-			GameObject item = Menus.Part ("Item" + (i + 1), wheel);
+			GameObject item = GamePlayScene.Part ("Item" + (i + 1), wheel);
 			item.tag = "ch" + (i + 1);
 			item.transform.localPosition = new Vector3 (2 * (float)System.Math.Cos (a), 0, 2 * (float)System.Math.Sin (a));
 			item.transform.localScale = new Vector3 (0.18f, 0.18f, 5);
