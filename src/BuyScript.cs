@@ -139,6 +139,7 @@ public class BuyScript : MonoBehaviour {
 		// "Hairstyles", "Jersey", "shoes", "Shorts" and "SkinTone", so texture names must match
 		// exactly, including case.
 		curTex = Items[1].GetComponent<Renderer>().material.mainTexture; 
+		curItemTex = ItemSelected[1].GetComponent<Renderer>().material.mainTexture;
 		// PlayerTexture is 1-based; a stored 3 selects index 2 of each default texture array. If
 		// the key is unset it reads 0, giving index -1.
 		int PlayerSkin = PlayerPrefs.GetInt("PlayerTexture")-1;
@@ -184,9 +185,9 @@ public class BuyScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// PlayerNum is 0-based, but keys are 1-based: unlocking piece 0 writes "Jersey1". This lines
-	/// up with Update, which reads "Jersey"+curJersey where curJersey = curPlayer+1. Only the
-	/// active category's flag is set, so one purchase unlocks one piece.
+	/// PlayerNum is 0-based, but keys are 1-based: unlocking piece 0 writes "Jersey1". Buy passes
+	/// the active category's cur… number less one, the piece Update reads as "Jersey"+curJersey. Only
+	/// the active category's flag is set, so one purchase unlocks one piece.
 	/// </summary>
 	void UnlockPlayer(int PlayerNum){
 		if(isJersey) {
@@ -293,7 +294,7 @@ public class BuyScript : MonoBehaviour {
 				// The unlock is written before the coins are taken. Both happen only when at least
 				// 100 coins are held; otherwise the no-coins message opens and nothing changes.
 				if(totalCoins>=100){
-					UnlockPlayer(curPlayer);
+					UnlockPlayer((isJersey?curJersey:isHairstyle?curHairstyle:isShorts?curShorts:isShoes?curShoes:curTone)-1);
 					PlayerPrefs.SetInt("TotalCoins",totalCoins-100);
 					CoinsDisplayText.text=string.Empty+PlayerPrefs.GetInt("TotalCoins");
 				}else{
@@ -468,26 +469,30 @@ public class BuyScript : MonoBehaviour {
 							}
 						}
 						
-						// Unlike the forward branch, this branch leaves totalItemIndex unchanged.
 						if(curTex.name == "Hairstyles"){
 							for(int i=0;i<ItemSelected.Length;i++){
 								ItemSelected[i] = HairStyle[i];
+								totalItemIndex=9;
 							}
 						}else if(curTex.name == ("Jersey")){
 							for(int i=0;i<ItemSelected.Length;i++){
 								ItemSelected[i] = Jersey[i];
+								totalItemIndex=9;
 							}
 						}else if(curTex.name == ("shoes")){
-							for(int i=0;i<ItemSelected.Length;i++){
+							for(int i=0;i<Shoes.Length;i++){
 								ItemSelected[i] = Shoes[i];
+								totalItemIndex=6;
 							}
 						}else if(curTex.name == ("SkinTone")){
-							for(int i=0;i<ItemSelected.Length;i++){
+							for(int i=0;i<SkinTone.Length;i++){
 								ItemSelected[i] = SkinTone[i];
+								totalItemIndex=3;
 							}
 						}else{
 							for(int i=0;i<ItemSelected.Length;i++){
 								ItemSelected[i] = Shorts[i];
+								totalItemIndex=9;
 							}
 						}
 					}
@@ -735,22 +740,27 @@ public class BuyScript : MonoBehaviour {
 									if(curTex.name == "Hairstyles"){
 										for(int i=0;i<ItemSelected.Length;i++){
 											ItemSelected[i] = HairStyle[i];
+											totalItemIndex=9;
 										}
 									}else if(curTex.name == ("Jersey")){
 										for(int i=0;i<ItemSelected.Length;i++){
 											ItemSelected[i] = Jersey[i];
+											totalItemIndex=9;
 										}
 									}else if(curTex.name == ("shoes")){
-										for(int i=0;i<ItemSelected.Length;i++){
+										for(int i=0;i<Shoes.Length;i++){
 											ItemSelected[i] = Shoes[i];
+											totalItemIndex=6;
 										}
 									}else if(curTex.name == ("SkinTone")){
-										for(int i=0;i<ItemSelected.Length;i++){
+										for(int i=0;i<SkinTone.Length;i++){
 											ItemSelected[i] = SkinTone[i];
+											totalItemIndex=3;
 										}
 									}else{
 										for(int i=0;i<ItemSelected.Length;i++){
 											ItemSelected[i] = Shorts[i];
+											totalItemIndex=9;
 										}
 									}
 								}
@@ -846,30 +856,30 @@ public class BuyScript : MonoBehaviour {
 			print("m_isSelectedSkintone"+m_isSelectedSkintone);
 			// A category saves its piece only if that piece is unlocked. Otherwise it saves 0,
 			// which means the default kit.
-			if(!m_isSelectedJersey){
+			if(PlayerPrefs.GetInt("Jersey"+curJersey)!=1){
 				PlayerPrefs.SetInt("SPECIAL_TSHIRT",0);
 			}else{
 				PlayerPrefs.SetInt("SPECIAL_TSHIRT",curJersey);
 			}
-			if(!m_isSelectedHairstyle){
+			if(PlayerPrefs.GetInt("Hairstyle"+curHairstyle)!=1){
 				PlayerPrefs.SetInt("SPECIAL_HAIRSTYLE",0);
 			}else{
 				PlayerPrefs.SetInt("SPECIAL_HAIRSTYLE",curHairstyle);
 			}
 			
-			if(!m_isSelectedShoes){
+			if(PlayerPrefs.GetInt("Shoes"+curShoes)!=1){
 				PlayerPrefs.SetInt("SPECIAL_SHOE",0);
 			}else{
 				PlayerPrefs.SetInt("SPECIAL_SHOE",curShoes);
 			}
 			
-			if(!m_isSelectedShorts){
+			if(PlayerPrefs.GetInt("Shorts"+curShorts)!=1){
 				PlayerPrefs.SetInt("SPECIAL_SHORTS",0);
 			}else{
 				PlayerPrefs.SetInt("SPECIAL_SHORTS",curShorts);
 			}
 			
-			if(!m_isSelectedSkintone){
+			if(PlayerPrefs.GetInt("Skintone"+curTone)!=1){
 				PlayerPrefs.SetInt("SPECIAL_SKIN",0);
 			}else{
 				PlayerPrefs.SetInt("SPECIAL_SKIN",curTone);

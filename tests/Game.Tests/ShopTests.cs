@@ -70,12 +70,13 @@ public class ShopTests
 		EngineHost.Advance (0.1f);
 	}
 
-	/// <summary>A finger swipe down over the carousel with the tag.</summary>
-	static void SwipeDown (string tag)
+	/// <summary>A finger swipe over the carousel with the tag, down unless up is set.</summary>
+	static void Swipe (string tag, bool up = false)
 	{
 		Vector3 v = Camera.main.WorldToViewportPoint (GameObject.FindWithTag (tag).transform.position);
 		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height);
-		GamePlayScene.Swipe (at + new Vector2 (0, 15), at - new Vector2 (0, 15), 3);
+		Vector2 d = new Vector2 (0, up ? -15 : 15);
+		GamePlayScene.Swipe (at + d, at - d, 3);
 		EngineHost.Advance (0.02f);
 	}
 
@@ -89,16 +90,16 @@ public class ShopTests
 	{
 		Build (250);
 		Assert.Equal ("TShirt3", shop.charMat [0].mainTexture.name);
-		SwipeDown ("touchobj");
-		Assert.Equal ("PJersey3", shop.charMat [0].mainTexture.name);
+		Swipe ("touchobj");
+		Assert.Equal ("PJersey1", shop.charMat [0].mainTexture.name);
 		Assert.True (shop.BuyButton.activeSelf);
 		Assert.Equal ("100", shop.BuyCoinsText.text);
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (150, PlayerPrefs.GetInt ("TotalCoins"));
-		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey3"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey1"));
 		Assert.False (shop.BuyButton.activeSelf);
 		Menus.Press (shop.ProfileNextButton);
-		Assert.Equal (new[] { 3, 0, 0, 0, 0 }, Specials ());
+		Assert.Equal (new[] { 1, 0, 0, 0, 0 }, Specials ());
 		Assert.True (shop.VersesMenuObj.activeSelf);
 		Assert.False (shop.gameObject.activeSelf);
 	}
@@ -107,11 +108,11 @@ public class ShopTests
 	public void WithoutCoinsBuyShowsTheMessageAndBackAndNewLeaveTheShop ()
 	{
 		Build (99);
-		SwipeDown ("touchobj");
+		Swipe ("touchobj");
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.True (shop.NoCoinsMsg.activeSelf);
 		Assert.Equal (99, PlayerPrefs.GetInt ("TotalCoins"));
-		Assert.Equal (0, PlayerPrefs.GetInt ("Jersey3"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Jersey1"));
 		Menus.Press (GameObject.FindWithTag ("CloseBtn"), 0.1f);
 		Assert.False (shop.NoCoinsMsg.activeSelf);
 		Menus.Press (shop.ProfileBackButton);
@@ -127,10 +128,10 @@ public class ShopTests
 	public void APurchaseTakesExactlyOneHundredAndOnlyUnlockedPiecesAreWornInTheCup ()
 	{
 		Build (100, 2);
-		SwipeDown ("touchobj");
+		Swipe ("touchobj");
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (0, PlayerPrefs.GetInt ("TotalCoins"));
-		SwipeDown ("touchobj");
+		Swipe ("touchobj");
 		Assert.True (shop.BuyButton.activeSelf);
 		Menus.Press (shop.ProfileNextButton);
 		Assert.Equal (new[] { 0, 0, 0, 0, 0 }, Specials ());
@@ -154,5 +155,52 @@ public class ShopTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("Hairstyle" + n));
 		Menus.Press (shop.ProfileNextButton);
 		Assert.Equal (new[] { 0, n, 0, 0, 0 }, Specials ());
+	}
+
+	[Fact]
+	public void TurningTheCategoriesBackToShoesTurnsOnlyTheSevenShoes ()
+	{
+		Build (100);
+		Swipe ("touchItemObject", true);
+		Swipe ("touchobj");
+		Assert.Equal ("PShoes1", shop.charMat [1].mainTexture.name);
+		Assert.Equal (shop.PlayerPos [7], shop.Jersey [7].transform.localPosition);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Shoes1"));
+	}
+
+	[Fact]
+	public void BuyUnlocksThePieceShownAfterACategoryChange ()
+	{
+		Build (200);
+		Swipe ("touchItemObject");
+		Swipe ("touchobj");
+		Swipe ("touchItemObject");
+		Assert.True (shop.ItemGroup [1].activeSelf);
+		Assert.Equal ("100", shop.BuyCoinsText.text);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey2"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("Jersey1"));
+		Assert.False (shop.BuyButton.activeSelf);
+	}
+
+	[Fact]
+	public void NextSavesOnlyBoughtPiecesAlsoAfterTheShopReopens ()
+	{
+		Build (100);
+		Swipe ("touchItemObject");
+		Swipe ("touchobj");
+		Menus.Press (shop.BuyButton, 0.1f);
+		Swipe ("touchItemObject");
+		Swipe ("touchItemObject");
+		Swipe ("touchobj");
+		Swipe ("touchItemObject");
+		Swipe ("touchobj");
+		Menus.Press (shop.ProfileNextButton);
+		Assert.Equal (new[] { 0, 1, 0, 0, 0 }, Specials ());
+		shop.gameObject.SetActive (true);
+		EngineHost.Advance (0.1f);
+		Menus.Press (shop.ProfileNextButton);
+		Assert.Equal (new[] { 0, 0, 0, 0, 0 }, Specials ());
 	}
 }
