@@ -144,6 +144,7 @@ public class _SelectionManager : MonoBehaviour
                     UnlockPlayer(buyIndex);
                     PlayerPrefs.SetInt("TotalCoins", TotalCoinsCount - 100);
                     CoinsDisplayText.text = string.Empty + PlayerPrefs.GetInt("TotalCoins");
+                    CurrentlyUsedTexture(buyIndex);
                 }
                 else { NoCoinsMsg.SetActive(true); }
             }

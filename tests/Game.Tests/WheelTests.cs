@@ -117,14 +117,16 @@ public class WheelTests
 		Menus.Press (sm.BuyBtn, 0.1f);
 		Assert.Equal (50, PlayerPrefs.GetInt ("TotalCoins"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("B_JERSEY1"));
-		Menus.Press (sm.BuyBtn, 0.1f);
-		Assert.Equal (50, PlayerPrefs.GetInt ("TotalCoins"));
-		Assert.True (sm.NoCoinsMsg.activeSelf);
+		Assert.False (sm.BuyBtn.activeSelf);
 		Menus.Press (GameObject.FindWithTag ("NextBtn"), 0.1f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("SPECIAL_TSHIRT"));
 		Assert.True (sm.VersesMenuObj.activeSelf);
 		Assert.False (sm.gameObject.activeSelf);
 
-		Build (0);
+		Build (99);
+		Menus.Press (sm.BuyBtn, 0.1f);
+		Assert.Equal (99, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.True (sm.NoCoinsMsg.activeSelf);
 		Menus.Press (GameObject.FindWithTag ("ProfileBackButton"), 0.1f);
 		Assert.True (sm.CountrySelectMenu.activeSelf);
 		Build (0);
