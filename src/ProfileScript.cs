@@ -257,9 +257,8 @@ public class ProfileScript : MonoBehaviour {
 			RaycastHit hit2;
 			Ray ray2 = Camera.main.ScreenPointToRay(Input.mousePosition);
 				
-				// A swipe only registers on frames where the mouse-down event and a touch both
-				// occur over the carousel.
-				if (Input.GetMouseButtonDown (0) && Input.touchCount > 0 && Physics.Raycast(ray2, out hit2))        {
+				// A swipe registers on the frames where a touch is over the carousel.
+				if (Input.touchCount > 0 && Physics.Raycast(ray2, out hit2))        {
 			
 				if (hit2.collider.gameObject.tag == "touchobj") {
 				

@@ -60,7 +60,7 @@ public class SaveGame : MonoBehaviour
 	#region SetProfileName
 	public void SetProfileName(string name)
 	{
-		PlayerPrefs.SetString("PlayerName", name);
+		PlayerPrefs.SetString("ProfileName", name);
 	}
 	
 	/// <summary>
@@ -69,7 +69,7 @@ public class SaveGame : MonoBehaviour
 	/// </summary>
 	public string GetProfileName()
 	{
-		return playerName = PlayerPrefs.GetString("PlayerName");
+		return playerName = PlayerPrefs.GetString("ProfileName");
 	}
 	
 	#endregion

@@ -8,7 +8,6 @@ public class ProfileTests
 	public void TheCardCarouselPicksThePictureTheTypedNameIsStoredAndTheStatsFollowTheSave ()
 	{
 		Menus.Start ();
-		Application.platform = RuntimePlatform.OSXEditor;
 		GamePlayScene.Make ("SaveGame", null).AddComponent<SaveGame> ();
 		PlayerManager stats = GamePlayScene.Make ("Stats", null).AddComponent<PlayerManager> ();
 		stats.Skill = GamePlayScene.Text ("Skill", null);
@@ -46,14 +45,17 @@ public class ProfileTests
 		EngineHost.Advance (0.02f);
 		Assert.Equal ("7", stats.MatchesWon.text);
 
-		Menus.Press (touch, 0.1f);
+		Vector3 v = Camera.main.WorldToViewportPoint (touch.transform.position);
+		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height), d = new Vector2 (0, 15);
+		GamePlayScene.Swipe (at + d, at - d, 3);
 		Assert.Equal ("Picture1", profile.charMat.mainTexture.name);
-		Menus.Press (touch, 0.1f);
+		GamePlayScene.Swipe (at + d, at - d, 3);
 		Assert.Equal ("Picture2", profile.charMat.mainTexture.name);
 
 		Menus.Press (newButton, 0.1f);
 		Assert.True (entry.activeSelf);
 		Assert.False (root.activeSelf);
+		PlayerPrefs.SetInt ("PlayerName", 14);
 		Menus.Press (edit, 0.1f);
 		TouchScreenKeyboard.visible.text = "Rio";
 		EngineHost.Advance (0.1f);
@@ -61,7 +63,8 @@ public class ProfileTests
 		TouchScreenKeyboard.visible.done = true;
 		EngineHost.Advance (0.1f);
 		Assert.Equal ("Rio", names.EditText.text);
-		Assert.Equal ("Rio", PlayerPrefs.GetString ("PlayerName"));
+		Assert.Equal ("Rio", PlayerPrefs.GetString ("ProfileName"));
+		Assert.Equal (14, PlayerPrefs.GetInt ("PlayerName"));
 		Menus.Press (done, 0.1f);
 		Assert.True (root.activeSelf);
 		Assert.False (entry.activeSelf);
