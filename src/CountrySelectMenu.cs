@@ -318,6 +318,7 @@ public class CountrySelectMenu : MonoBehaviour {
 					{
 						// Going back un-greys the chosen flag so it can be picked again.
 						StartCoroutine(ActivateFlag(selectedCountry));
+						selectedCountry = null;
 						
 					}
 				ExitCountrySelectMenu ();

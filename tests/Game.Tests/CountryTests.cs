@@ -153,6 +153,21 @@ public class CountryTests
 	}
 
 	[Fact]
+	public void BackFromBothListsLeavesThePickedFlagPickable ()
+	{
+		CountrySelectMenu menu = FlagMenu<CountrySelectMenu, VersesMenu> ();
+		menu.CountryOppTitleButton = GamePlayScene.Part ("OppTitle", menu.gameObject);
+		menu.ModeSelectObject = GamePlayScene.Make ("Modes", null);
+		EngineHost.Advance (0.1f);
+		Menus.Press (menu.flagButtons [2], 1.1f);
+		Menus.Press (menu.flagMenuBackButton, 1.1f);
+		Menus.Press (menu.flagMenuBackButton, 1.6f);
+		Assert.False (menu.gameObject.activeSelf);
+		Assert.Equal (17, menu.flagButtons [2].layer);
+		Assert.Equal (1f, menu.flagButtons [2].GetComponent<Renderer> ().material.color.a);
+	}
+
+	[Fact]
 	public void TappingACupFlagDrawsTheOtherCountriesAndOpensTheProfile ()
 	{
 		WorlCupCountrySelect menu = FlagMenu<WorlCupCountrySelect, WorldCupVersesMenu> ();
