@@ -10,11 +10,24 @@ static class Host
 		EngineHost.Reset ();
 	}
 
-	/// <summary>Taps the screen point where the camera sees the object's centre.</summary>
-	public static void TapOn (GameObject target, Camera cam = null)
+	/// <summary>The screen point where the camera sees the object's centre.</summary>
+	public static Vector2 ScreenPoint (GameObject target, Camera cam = null)
 	{
 		Vector3 v = (cam ?? Camera.main).WorldToViewportPoint (target.transform.position);
-		GamePlayScene.Tap (new Vector2 (v.x * Screen.width, v.y * Screen.height));
+		return new Vector2 (v.x * Screen.width, v.y * Screen.height);
+	}
+
+	public static void TapOn (GameObject target, Camera cam = null)
+	{
+		GamePlayScene.Tap (ScreenPoint (target, cam));
+	}
+
+	/// <summary>A short finger swipe over the object, down unless up is set.</summary>
+	public static void SwipeOn (GameObject target, bool up = false)
+	{
+		Vector2 at = ScreenPoint (target), d = new Vector2 (0, up ? -15 : 15);
+		GamePlayScene.Swipe (at + d, at - d, 3);
+		EngineHost.Advance (0.02f);
 	}
 }
 

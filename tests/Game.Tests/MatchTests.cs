@@ -26,8 +26,7 @@ public class MatchTests
 		Match.Until (() => fm.IsPlayerTurn && fm.IsGoalKeeperMove);
 		Assert.Equal (0.14f, body.radius);
 		Camera cam = GameObject.Find ("Camera_GoalKeeper").GetComponent<Camera> ();
-		Vector3 v = cam.WorldToViewportPoint (GameObject.Find ("Zone_a_lowerright").transform.position);
-		GamePlayScene.Swipe (new Vector2 (640, 360), new Vector2 (v.x * Screen.width, v.y * Screen.height), 3);
+		GamePlayScene.Swipe (new Vector2 (640, 360), Host.ScreenPoint (GameObject.Find ("Zone_a_lowerright"), cam), 3);
 		Assert.Equal ("ch_mid_d_r", fm.GoalKeeper.GetComponent<Animation> ().playing);
 
 		Match.Until (() => fm.isCanSwipe && !fm.IsPlayerTurn && GameObject.FindWithTag ("football") != null);

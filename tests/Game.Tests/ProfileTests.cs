@@ -45,11 +45,9 @@ public class ProfileTests
 		EngineHost.Advance (0.02f);
 		Assert.Equal ("7", stats.MatchesWon.text);
 
-		Vector3 v = Camera.main.WorldToViewportPoint (touch.transform.position);
-		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height), d = new Vector2 (0, 15);
-		GamePlayScene.Swipe (at + d, at - d, 3);
+		Host.SwipeOn (touch);
 		Assert.Equal ("Picture1", profile.charMat.mainTexture.name);
-		GamePlayScene.Swipe (at + d, at - d, 3);
+		Host.SwipeOn (touch);
 		Assert.Equal ("Picture2", profile.charMat.mainTexture.name);
 
 		Menus.Press (newButton, 0.1f);

@@ -73,11 +73,7 @@ public class ShopTests
 	/// <summary>A finger swipe over the carousel with the tag, down unless up is set.</summary>
 	static void Swipe (string tag, bool up = false)
 	{
-		Vector3 v = Camera.main.WorldToViewportPoint (GameObject.FindWithTag (tag).transform.position);
-		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height);
-		Vector2 d = new Vector2 (0, up ? -15 : 15);
-		GamePlayScene.Swipe (at + d, at - d, 3);
-		EngineHost.Advance (0.02f);
+		Host.SwipeOn (GameObject.FindWithTag (tag), up);
 	}
 
 	static int[] Specials ()

@@ -79,8 +79,7 @@ public class WheelTests
 	/// <summary>Drags a finger up over a wheel's pad.</summary>
 	static void Spin (GameObject wheel)
 	{
-		Vector3 v = Camera.main.WorldToViewportPoint (GameObject.Find (wheel.name + "Pad").transform.position);
-		Vector2 at = new Vector2 (v.x * Screen.width, v.y * Screen.height);
+		Vector2 at = Host.ScreenPoint (GameObject.Find (wheel.name + "Pad"));
 		GamePlayScene.Swipe (at, at + new Vector2 (0, 360), 12);
 		EngineHost.Advance (0.1f);
 	}
