@@ -12,6 +12,7 @@ public class BuyScript : MonoBehaviour {
 	public GameObject[] HairStyle;
 	public GameObject[] SkinTone;
 	public GameObject[] Items;
+	GameObject[] ItemsAuthored;
 	public GameObject[] ItemGroup;
 	public GameObject[] ItemSelected;
 	public GameObject NameEntry;
@@ -135,6 +136,7 @@ public class BuyScript : MonoBehaviour {
 		HairStyle[1].transform.localScale = new Vector3(0.22f,1,0.22f);
 		SkinTone[1].transform.localScale = new Vector3(0.22f,1,0.22f);
 		curItemIndex=1; //for jersey only
+		isJersey=true; isHairstyle=isShoes=isShorts=isTone=false;
 		// curTex names the current category. All later category checks compare its name with
 		// "Hairstyles", "Jersey", "shoes", "Shorts" and "SkinTone", so texture names must match
 		// exactly, including case.
@@ -160,9 +162,11 @@ public class BuyScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Puts both carousels back into their authored slots, because the arrays may have been rotated
-	/// during a previous visit.
+	/// during a previous visit. Items is first put back in the order kept on the first visit.
 	/// </summary>
 	void ResetPositions(){
+		if(ItemsAuthored==null) ItemsAuthored=(GameObject[])Items.Clone();
+		ItemsAuthored.CopyTo(Items,0);
 		ItemGroup[1].SetActive(true);
 		ItemGroup[0].SetActive(false);
 		ItemGroup[2].SetActive(false);

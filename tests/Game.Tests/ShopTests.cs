@@ -199,4 +199,37 @@ public class ShopTests
 		Menus.Press (shop.ProfileNextButton);
 		Assert.Equal (new[] { 0, 0, 0, 0, 0 }, Specials ());
 	}
+
+	[Fact]
+	public void BuyAsSoonAsTheShopOpensUnlocksTheCentredJerseyOnEachVisit ()
+	{
+		Build (300);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (200, PlayerPrefs.GetInt ("TotalCoins"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey2"));
+		Assert.False (shop.BuyButton.activeSelf);
+		for (int i = 0; i < 4; i++)
+			Swipe ("touchItemObject", true);
+		Assert.True (shop.ItemGroup [4].activeSelf);
+		Menus.Press (shop.ProfileNextButton);
+		shop.gameObject.SetActive (true);
+		EngineHost.Advance (0.1f);
+		Assert.False (shop.BuyButton.activeSelf);
+	}
+
+	[Fact]
+	public void AfterAVisitEndingOnTheSkinTonesTheShopReopensOnTheJerseys ()
+	{
+		Build (100);
+		for (int i = 0; i < 4; i++)
+			Swipe ("touchItemObject", true);
+		Menus.Press (shop.ProfileNextButton);
+		shop.gameObject.SetActive (true);
+		EngineHost.Advance (0.1f);
+		Swipe ("touchobj");
+		Assert.True (shop.ItemGroup [1].activeSelf);
+		Assert.Equal ("PJersey1", shop.charMat [0].mainTexture.name);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey1"));
+	}
 }
