@@ -76,6 +76,17 @@ public class ShopTests
 		Host.SwipeOn (GameObject.FindWithTag (tag), up);
 	}
 
+	/// <summary>Four category swipes up to the skin tones, Next, and the shop opened again.</summary>
+	void ReopenAfterTheSkinTones ()
+	{
+		for (int i = 0; i < 4; i++)
+			Swipe ("touchItemObject", true);
+		Assert.True (shop.ItemGroup [4].activeSelf);
+		Menus.Press (shop.ProfileNextButton);
+		shop.gameObject.SetActive (true);
+		EngineHost.Advance (0.1f);
+	}
+
 	static int[] Specials ()
 	{
 		return new[] { "SPECIAL_TSHIRT", "SPECIAL_HAIRSTYLE", "SPECIAL_SHOE", "SPECIAL_SHORTS", "SPECIAL_SKIN" }.Select (PlayerPrefs.GetInt).ToArray ();
@@ -208,12 +219,7 @@ public class ShopTests
 		Assert.Equal (200, PlayerPrefs.GetInt ("TotalCoins"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey2"));
 		Assert.False (shop.BuyButton.activeSelf);
-		for (int i = 0; i < 4; i++)
-			Swipe ("touchItemObject", true);
-		Assert.True (shop.ItemGroup [4].activeSelf);
-		Menus.Press (shop.ProfileNextButton);
-		shop.gameObject.SetActive (true);
-		EngineHost.Advance (0.1f);
+		ReopenAfterTheSkinTones ();
 		Assert.False (shop.BuyButton.activeSelf);
 	}
 
@@ -221,11 +227,7 @@ public class ShopTests
 	public void AfterAVisitEndingOnTheSkinTonesTheShopReopensOnTheJerseys ()
 	{
 		Build (100);
-		for (int i = 0; i < 4; i++)
-			Swipe ("touchItemObject", true);
-		Menus.Press (shop.ProfileNextButton);
-		shop.gameObject.SetActive (true);
-		EngineHost.Advance (0.1f);
+		ReopenAfterTheSkinTones ();
 		Swipe ("touchobj");
 		Assert.True (shop.ItemGroup [1].activeSelf);
 		Assert.Equal ("PJersey1", shop.charMat [0].mainTexture.name);
