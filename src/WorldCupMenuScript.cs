@@ -61,9 +61,8 @@ public class WorldCupMenuScript : MonoBehaviour
 		RaycastHit	hit;
 		Ray				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-		// The LayerMask is passed where Physics.Raycast takes maxDistance, so it acts as a
-		// distance here, not a layer filter.
-		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, mask))
+		// Only the layers in mask take the tap, at any distance.
+		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, Mathf.Infinity, mask))
 		{
 			print(""+hit.collider.gameObject);
 

@@ -22,7 +22,7 @@ public class _HandleCHMenu : MonoBehaviour {
 	void Update () {
 		Ray ScreenTouch = Camera.main.ScreenPointToRay (Input.mousePosition);
 		
-		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ScreenTouch , out hit,(int)lm)){
+		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ScreenTouch , out hit, Mathf.Infinity, lm)){
 			
 			if(hit.collider.tag == "chplay"){
 				if(PlayerPrefs.GetInt("mySound") > 0){GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);}

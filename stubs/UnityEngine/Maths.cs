@@ -228,6 +228,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = (float)(180 / Math.PI);
+		public const float Infinity = float.PositiveInfinity;
 
 		public static float Lerp (float a, float b, float t)
 		{

@@ -25,13 +25,14 @@ public class CupTests
 			GameObject end = GamePlayScene.Make ("Winner", null);
 			end.AddComponent<AudioSource> ();
 			WorldCupMenuScript menu = end.AddComponent<WorldCupMenuScript> ();
-			menu.mask = 1 << 8;
+			menu.mask = 1 << 3;
 			menu.WinnerFlag = GamePlayScene.Part ("WinnerFlag", end);
 			menu.CoinsText = GamePlayScene.Make ("Coins", end.transform).AddComponent<TextMesh> ();
 			menu.ScoreText = GamePlayScene.Make ("Score", end.transform).AddComponent<TextMesh> ();
 			menu.HairStyle = Hair (end);
 			menu.MatArray = Enumerable.Range (1, 32).Select (i => new Material { name = "Flag" + i }).ToArray ();
 			menu.BackButton = Menus.Button ("WorldcupWinBackButton", end);
+			menu.BackButton.layer = 3;
 		});
 	}
 

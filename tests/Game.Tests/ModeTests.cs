@@ -34,11 +34,11 @@ public class ModeTests
 		modes.CHModeOptions = GamePlayScene.Part ("CHModeOptions", null);
 		modes.CHModeOptions.AddComponent<AudioSource> ();
 		_HandleCHMenu ch = modes.CHModeOptions.AddComponent<_HandleCHMenu> ();
-		ch.lm = 1 << 8;
+		ch.lm = 1 << 3;
 		ch.ModeSelectObj = root;
 		ch.LogoObj = GamePlayScene.Make ("Logo", null);
-		Menus.Button ("chplay", modes.CHModeOptions);
-		Menus.Button ("chback", modes.CHModeOptions);
+		Menus.Button ("chplay", modes.CHModeOptions).layer = 3;
+		Menus.Button ("chback", modes.CHModeOptions).layer = 3;
 		modes.CHModeOptions.SetActive (false);
 		modes.MenuBG = GamePlayScene.Make ("MenuBG", null);
 		modes.CoinsText = GamePlayScene.Text ("Coins", root.transform);
