@@ -41,19 +41,20 @@ public class LeaderboardScript : MonoBehaviour {
 	public GameObject RowBgPosition;
 	
 	/// <summary>
-	/// Authenticates, posts a fixed score of 100 to "Leaderboard01" and opens the platform
-	/// leaderboard UI; the callbacks ignore the result.
+	/// Authenticates, and once signed in posts a fixed score of 100 to "Leaderboard01" and opens
+	/// the platform leaderboard UI; the report's callback ignores the result.
 	/// </summary>
 	void Start () 
 	{
 		Social.localUser.Authenticate(success => {
+			if(!success) return;
+			Social.ReportScore(100, "Leaderboard01", reported => {
+			});
+			
+			Social.ShowLeaderboardUI();
 		});
 		
 		Social.CreateLeaderboard();
-		Social.ReportScore(100, "Leaderboard01", success => {
-		});
-		
-		Social.ShowLeaderboardUI();
 	}
 	
 	void OnEnable()
@@ -62,17 +63,22 @@ public class LeaderboardScript : MonoBehaviour {
 		LeaderboardHeaderBg.SetActive(true);
 		LeaderboardTitle.SetActive(true);
 		
-		// Fresh arrays and new instances each time the screen is enabled; earlier rows are not
-		// destroyed here.
+		// Fresh arrays and new instances each time the screen is enabled; the rows of an earlier
+		// visit go first.
+		for(int i = 0; LeaderboardTextObj != null && i < 10; i++)
+		{
+			Destroy(LeaderboardTextObj[i]);
+			Destroy(LeaderboardRowBgObj[i]);
+		}
 		LeaderboardTextObj = new GameObject[10];
 		LeaderboardRowBgObj = new GameObject[10];
 		
 		
 		for(int i = 0; i < 10; i++)
 		{
-			// Text rows stack upward and background rows downward from their anchors, one unit
-			// apart (row 3 is 3 units off).
-			Vector3 TEXTPOS = new Vector3(TextPosition.transform.localPosition.x, TextPosition.transform.localPosition.y + i * PosY_Offset,TextPosition.transform.localPosition.z);
+			// Text and background rows both stack downward from their anchors, one unit apart (row
+			// 3 is 3 units off), so each text stays on its background.
+			Vector3 TEXTPOS = new Vector3(TextPosition.transform.localPosition.x, TextPosition.transform.localPosition.y - i * PosY_Offset,TextPosition.transform.localPosition.z);
 			Vector3 ROWBGPOS = new Vector3(RowBgPosition.transform.localPosition.x, RowBgPosition.transform.localPosition.y - i * PosY_Offset,RowBgPosition.transform.localPosition.z);
 			LeaderboardTextObj[i] = (GameObject) Instantiate(LeaderBoardTextPrefab, TEXTPOS, Quaternion.identity);
 			LeaderboardRowBgObj[i] = (GameObject) Instantiate(LeaderBoardRowBGPrefab,ROWBGPOS, LeaderBoardRowBGPrefab.transform.rotation);
@@ -176,6 +182,8 @@ public class LeaderboardScript : MonoBehaviour {
 	
 	void SetButtonAnim(GameObject buttonObj)
 	{
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if(!IsTouchButtons && tempButtonObject != null) tempButtonObject.transform.localScale = buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}

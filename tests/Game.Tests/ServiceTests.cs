@@ -40,8 +40,8 @@ public class ServiceTests
 		Assert.False (root.activeSelf);
 	}
 
-	[Fact]
-	public void TheLeaderboardSignsInReportsShowsAndLaysOutItsRows ()
+	/// <summary>The leaderboard screen, its text rows tagged "row" and their backgrounds "rowbg".</summary>
+	static LeaderboardScript Board ()
 	{
 		Camera cam = Menus.Start ();
 		cam.transform.position = new Vector3 (0, 5, 0);
@@ -56,24 +56,40 @@ public class ServiceTests
 		board.LeaderBoardTextPrefab = EngineHost.Prefab (GamePlayScene.Part ("RowText", null));
 		board.LeaderBoardTextPrefab.tag = "row";
 		board.LeaderBoardRowBGPrefab = EngineHost.Prefab (GamePlayScene.Part ("RowBg", null));
+		board.LeaderBoardRowBGPrefab.tag = "rowbg";
 		board.TextPosition = GamePlayScene.Make ("TextPos", null, null, -3, 0, 20);
 		board.RowBgPosition = GamePlayScene.Make ("RowPos", null, null, 3, 0, 20);
 		board.MenuLogo = GamePlayScene.Make ("Logo", null);
 		board.MainMenu = GamePlayScene.Make ("MainMenu", null);
 		board.MainMenu.SetActive (false);
+		return board;
+	}
+
+	[Fact]
+	public void TheLeaderboardSignsInReportsShowsAndLaysOutItsRows ()
+	{
+		LeaderboardScript board = Board ();
+		Camera cam = board.LeaderboardCamera;
 		EngineHost.Advance (2.1f);
 		Local local = (Local)Social.Active;
 		Assert.True (local.authenticated);
 		Assert.Equal (100, local.scores.Single (s => s.leaderboardID == "Leaderboard01").value);
 		Assert.Contains ("leaderboard", local.shown);
 		GameObject[] rows = GameObject.FindGameObjectsWithTag ("row");
-		Assert.Equal (new[] { 0f, 1, 2, 3, 4, 5, 6, 7, 8, 9 }, rows.Select (r => r.transform.position.y));
+		Assert.Equal (new[] { 0f, -1, -2, -3, -4, -5, -6, -7, -8, -9 }, rows.Select (r => r.transform.position.y));
+		Assert.Equal (rows.Select (r => r.transform.position.y), GameObject.FindGameObjectsWithTag ("rowbg").Select (r => r.transform.position.y));
 		Assert.All (rows, r => Assert.True (r.GetComponent<Animation> ().IsPlaying ("AchTextIn")));
 		GamePlayScene.Swipe (new Vector2 (640, 600), new Vector2 (640, 100), 4);
 		Assert.Equal (7.75f, cam.transform.position.y);
 		Menus.Press (board.LeaderboardBackButton, 1.6f);
 		Assert.True (board.MainMenu.activeSelf);
-		Assert.False (root.activeSelf);
+		Assert.False (board.gameObject.activeSelf);
+
+		Board ();
+		PlayGamesPlatform.Instance.asked.Clear ();
+		PlayGamesPlatform.Activate ();
+		EngineHost.Advance (0.1f);
+		Assert.Equal (new[] { "Authenticate", "CreateLeaderboard" }, PlayGamesPlatform.Instance.asked);
 	}
 
 	[Fact]
