@@ -217,6 +217,8 @@ public class CountrySelectMenu : MonoBehaviour {
 
 	void SetButtonAnim(GameObject buttonObj)
 	{
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if(!IsTouchButtons && tempButtonObject != null) tempButtonObject.transform.localScale = buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}
@@ -262,6 +264,14 @@ public class CountrySelectMenu : MonoBehaviour {
 				tempButtonObject.transform.localScale = buttonObjectScale;
 				ButtonAnimPlay();
 			}
+		}
+		else if(tempButtonObject != null)
+		{
+			// The drag dropped the tap: its button gets its scale back, so the next touch doesn't
+			// resume the pulse and fire it.
+			tempButtonObject.transform.localScale = buttonObjectScale;
+			timerButtonTouchAnim = 0.5f;
+			tempButtonObject = null;
 		}
 	}
 

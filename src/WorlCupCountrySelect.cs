@@ -129,10 +129,13 @@ public class WorlCupCountrySelect : MonoBehaviour {
 				PlayerPrefs.SetInt ("VersesFlag1Tex", myTag);
 				//myTag is used to find the flag for the PC. its an integer
 
-				if(!mStartRandomise){
+				// Tapping a flag that an earlier draw gave to an opponent draws again, so the
+				// player never meets their own flag.
+				if(!mStartRandomise || FlagVal[myTag-1]){
 					// Rejection sampling: keep drawing 1 to 32 until the number is neither the
 					// player's flag nor already taken. For example, with player 5, the 31 slots
 					// end up holding every number from 1 to 32 except 5.
+					FlagVal = new bool[32];
 					for(int i=1;i<32;i++){
 						bool val = false;
 						
@@ -146,9 +149,6 @@ public class WorlCupCountrySelect : MonoBehaviour {
 							}
 						}
 					}
-					// The draw runs only once per activation; tapping another flag afterwards
-					// changes slot 0 but keeps the earlier opponents, so one of them may equal the
-					// new player flag.
 					mStartRandomise=true;
 				}
 
@@ -241,6 +241,8 @@ public class WorlCupCountrySelect : MonoBehaviour {
 	}
 
 	void SetButtonAnim(GameObject buttonObj){
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if (!IsTouchButtons && tempButtonObject!=null) tempButtonObject.transform.localScale=buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}
@@ -280,6 +282,13 @@ public class WorlCupCountrySelect : MonoBehaviour {
 				tempButtonObject.transform.localScale=buttonObjectScale;
 				ButtonAnimPlay();
 			}
+		}
+		else if(tempButtonObject!=null){
+			// The drag dropped the tap: its button gets its scale back, so the next touch doesn't
+			// resume the pulse and fire it.
+			tempButtonObject.transform.localScale=buttonObjectScale;
+			timerButtonTouchAnim=0.5f;
+			tempButtonObject=null;
 		}
 	}
 

@@ -173,13 +173,35 @@ public class CountryTests
 		WorlCupCountrySelect menu = FlagMenu<WorlCupCountrySelect, WorldCupVersesMenu> ();
 		GameObject root = menu.gameObject;
 		EngineHost.Advance (0.1f);
-		Menus.Press (menu.flagButtons [6], 1.6f);
-		int[] slots = Enumerable.Range (0, 32).Select (i => PlayerPrefs.GetInt ("VersesPlayer" + i)).ToArray ();
-		Assert.Equal (Enumerable.Range (1, 32), slots.OrderBy (i => i));
-		Assert.Equal (new[] { 7, 7, slots [1] }, new[] { "PlayerName", "VersesFlag1Tex", "AIName" }.Select (PlayerPrefs.GetInt));
-		Assert.Equal ("" + slots [1], menu.VersesMenuObject.GetComponent<WorldCupVersesMenu> ().VersesFlag2.GetComponent<Renderer> ().material.name);
+		foreach (int own in new[] { 7, 0 }) {
+			// The second tap, within the first one's pulse, picks the flag drawn as first opponent.
+			int flag = own > 0 ? own : PlayerPrefs.GetInt ("AIName");
+			Menus.Tap (menu.flagButtons [flag - 1]);
+			int[] slots = Enumerable.Range (0, 32).Select (i => PlayerPrefs.GetInt ("VersesPlayer" + i)).ToArray ();
+			Assert.Equal (Enumerable.Range (1, 32), slots.OrderBy (i => i));
+			Assert.Equal (new[] { flag, flag, slots [1] }, new[] { "PlayerName", "VersesFlag1Tex", "AIName" }.Select (PlayerPrefs.GetInt));
+			Assert.Equal ("" + slots [1], menu.VersesMenuObject.GetComponent<WorldCupVersesMenu> ().VersesFlag2.GetComponent<Renderer> ().material.name);
+		}
+		EngineHost.Advance (1.6f);
 		Assert.True (menu.ProfileMenuObject.activeSelf);
 		Assert.False (root.activeSelf);
+	}
+
+	[Fact]
+	public void ADragThatStartsOnAFlagDropsItsTapAndTheNextTouchLeavesItDropped ()
+	{
+		CountrySelectMenu menu = FlagMenu<CountrySelectMenu, VersesMenu> ();
+		menu.CountryOppTitleButton = GamePlayScene.Part ("OppTitle", menu.gameObject);
+		EngineHost.Advance (0.1f);
+		GameObject flag = menu.flagButtons [2];
+		Vector3 scale = flag.transform.localScale;
+		Vector2 at = Host.ScreenPoint (flag);
+		GamePlayScene.Swipe (at, at + new Vector2 (40, 0), 3);
+		GamePlayScene.Tap (new Vector2 (5, 5));
+		EngineHost.Advance (2f);
+		Assert.Equal (scale, flag.transform.localScale);
+		Assert.Equal (17, flag.layer);
+		Assert.False (menu.CountryOppTitleButton.GetComponent<Animation> ().IsPlaying ("CountryOppTitleBounceIn"));
 	}
 
 	[Fact]
