@@ -71,8 +71,6 @@ public class MainMenu : MonoBehaviour {
         if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit)) {
 			if(hit.collider.gameObject.tag == "PlayButton"){
                 isStart = true;
-                // The click plays here and again in SetButtonAnim, so an enabled sound is heard
-                // twice per tap.
                 if (PlayerPrefs.GetInt("mySound") > 0) { 
                     this.GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
                 }
@@ -130,9 +128,11 @@ public class MainMenu : MonoBehaviour {
 	/// when the pulse ends.
 	/// </summary>
 	void SetButtonAnim(GameObject buttonObj){
+		// A pulse still running ends at its saved scale, and only Play gets Play's sizes.
+		if(!IsTouchButtons && tempButtonObject != null) tempButtonObject.transform.localScale = buttonObjectScale;
+		isStart = buttonObj == PlayButton;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
-        PlayButtonClickSound();
 	}
 
     void PlayButtonClickSound()
@@ -251,7 +251,7 @@ public class MainMenu : MonoBehaviour {
 	
     public void Tweet()
     {
-        Application.OpenURL("https://twitter.com/intent/tweet?text=Soccer Penalty Shootout 2014!&url=https://play.google.com/store/apps/details?id=com.welsavik.soccerpenalty");
+        Application.OpenURL("https://twitter.com/intent/tweet?text=Soccer%20Penalty%20Shootout%202014!&url=https%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dcom.welsavik.soccerpenalty");
 	}   
 
 	/// <summary>
