@@ -902,6 +902,8 @@ public class BuyScript : MonoBehaviour {
 		}
 	}
 	void SetButtonAnim(GameObject buttonObj){
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if(!IsTouchButtons && tempButtonObject!=null) tempButtonObject.transform.localScale = buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}

@@ -78,7 +78,9 @@ public class OppCountrySelectMenu : MonoBehaviour
 	private void SetButtonAnim(GameObject buttonObj)
 	{
 		// Here the flag is set true to start the press animation and cleared when it ends, the
-		// reverse of the other menus.
+		// reverse of the other menus. A pulse still running ends at its saved scale first, so a
+		// second tap doesn't keep its growth.
+		if (IsTouchButtons) tempButtonObject.transform.localScale = buttonObjectScale;
 		IsTouchButtons = true;
 		tempButtonObject = buttonObj;
 		// Scale is saved before the animation so it can be restored exactly afterwards.

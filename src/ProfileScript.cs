@@ -439,6 +439,8 @@ public class ProfileScript : MonoBehaviour {
 	//--------------------------------------------------
 	private void SetButtonAnim(GameObject buttonObj)
 	{
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if (!IsTouchButtons && tempButtonObject != null) tempButtonObject.transform.localScale = buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}

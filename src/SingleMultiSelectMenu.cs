@@ -129,7 +129,9 @@ public class SingleMultiSelectMenu : MonoBehaviour
 	private void SetButtonAnim(GameObject buttonObj)
 	{
 		// Starting a press only needs the button: the animation runs while IsTouchButtons is
-		// false.
+		// false. A pulse still running ends at its saved scale, so a second tap doesn't keep its
+		// growth.
+		if (!IsTouchButtons && tempButtonObject != null) tempButtonObject.transform.localScale = buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}

@@ -77,6 +77,8 @@ public class VersesMenu : MonoBehaviour {
 	/// instead of relying on the additions and subtractions cancelling out.
 	/// </summary>
 	void SetButtonAnim(GameObject buttonObj){
+		// A pulse still running ends at its saved scale, so a second tap doesn't keep its growth.
+		if (!IsTouchButtons && tempButtonObject!=null) tempButtonObject.transform.localScale=buttonObjectScale;
 		tempButtonObject = buttonObj;
 		buttonObjectScale = buttonObj.transform.localScale;
 	}
