@@ -33,11 +33,13 @@ public class PlayerManager : MonoBehaviour
 		matchWonVal = SaveGame.Instance.GetMatchesWon();
 		matchLostVal = SaveGame.Instance.GetMatchesLost();
 		totalMatchVal = SaveGame.Instance.GetTotalMatches();
+		playerName = SaveGame.Instance.GetProfileName();
 		
 		Skill.text = skillVal;
 		// Concatenating with an empty string turns the int into text.
 		MatchesWon.text = "" + matchWonVal;
 		MatchesLost.text = "" + matchLostVal;
 		TotalMatches.text = "" + totalMatchVal;
+		PlayerName.text = playerName;
 	}
 }

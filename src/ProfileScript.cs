@@ -89,7 +89,8 @@ public class ProfileScript : MonoBehaviour {
 
 		RaycastHit hit;
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (Input.GetMouseButtonDown (0) && Physics.Raycast(ray, out hit))        {
+		// The right button turns the carousel back, so a right click is read here too.
+		if ((Input.GetMouseButtonDown (0) || Input.GetMouseButtonDown (1)) && Physics.Raycast(ray, out hit))        {
 		
 			if (hit.collider.gameObject.tag == "NewBtn")
 			{
@@ -130,21 +131,21 @@ public class ProfileScript : MonoBehaviour {
 						if(j == 7)
 						{
 							// The saved first card moves to the far end, rotating every card one
-							// slot left.
-							Player[7].transform.localPosition = PlayerPos[0];
+							// slot left; the card now in slot 1 is the highlighted one.
 							Player[7] = CurObj;
+							Player[7].transform.localPosition = PlayerPos[7];
 							
-							Player[j].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
+							Player[1].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
 							
-							curTex = Player[j].GetComponent<Renderer>().material.mainTexture;
+							curTex = Player[1].GetComponent<Renderer>().material.mainTexture;
 						}
 						
 						else
 						{
-							// Each card moves to the position of the next slot, then the array
-							// entry takes the next card.
-							Player[j].transform.localPosition = PlayerPos[j+1];
+							// The array entry takes the next card, which moves into this slot, so
+							// each entry stays the card in its slot.
 							Player[j] = Player[j+1];
+							Player[j].transform.localPosition = PlayerPos[j];
 							
 							Player[j].transform.localScale = new Vector3 (0.16f, 1f, 0.2f);
 						}
@@ -164,18 +165,18 @@ public class ProfileScript : MonoBehaviour {
 					{
 						if(j == 0)
 						{
-							Player[0].transform.localPosition = PlayerPos[7];
 							Player[0] = CurObj;
+							Player[0].transform.localPosition = PlayerPos[0];
 							Player[j].transform.localScale = new Vector3 (0.16f, 1f, 0.2f);
 						}
 						else
 						{
-							Player[j].transform.localPosition = PlayerPos[j-1];
 							Player[j] = Player[j-1];
+							Player[j].transform.localPosition = PlayerPos[j];
 							
-							// After a right rotation, slot 3 holds the highlighted card and sets
+							// After a right rotation, slot 1 holds the highlighted card and sets
 							// the current texture.
-							if(j == 3)
+							if(j == 1)
 							{
 								Player[j].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
 								curTex = Player[j].GetComponent<Renderer>().material.mainTexture;
@@ -289,18 +290,18 @@ public class ProfileScript : MonoBehaviour {
 								{
 									if(j == 7)
 									{
-										Player[7].transform.localPosition = PlayerPos[0];
 										Player[7] = CurObj;
+										Player[7].transform.localPosition = PlayerPos[7];
 										
-										Player[j].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
+										Player[1].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
 										
-										curTex = Player[j].GetComponent<Renderer>().material.mainTexture;
+										curTex = Player[1].GetComponent<Renderer>().material.mainTexture;
 									}
 									
 									else
 									{
-										Player[j].transform.localPosition = PlayerPos[j+1];
 										Player[j] = Player[j+1];
+										Player[j].transform.localPosition = PlayerPos[j];
 										
 										Player[j].transform.localScale = new Vector3 (0.16f, 1f, 0.2f);
 									}
@@ -321,16 +322,16 @@ public class ProfileScript : MonoBehaviour {
 								{
 									if(j == 0)
 									{
-										Player[0].transform.localPosition = PlayerPos[7];
 										Player[0] = CurObj;
+										Player[0].transform.localPosition = PlayerPos[0];
 										Player[j].transform.localScale = new Vector3 (0.16f, 1f, 0.2f);
 									}
 									else
 									{
-										Player[j].transform.localPosition = PlayerPos[j-1];
 										Player[j] = Player[j-1];
+										Player[j].transform.localPosition = PlayerPos[j];
 									
-										if(j == 3)
+										if(j == 1)
 										{
 											Player[j].transform.localScale = new Vector3 (0.25f, 1f, 0.35f);
 											curTex = Player[j].GetComponent<Renderer>().material.mainTexture;

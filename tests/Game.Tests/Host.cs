@@ -22,6 +22,14 @@ static class Host
 		GamePlayScene.Tap (ScreenPoint (target, cam));
 	}
 
+	/// <summary>A right click over the object, as the editor's mouse gives it.</summary>
+	public static void RightClick (GameObject target)
+	{
+		foreach (bool down in new[] { true, false })
+			Input.SetMouse (1, ScreenPoint (target), down);
+		EngineHost.Advance (0.02f);
+	}
+
 	/// <summary>A short finger swipe over the object, down unless up is set.</summary>
 	public static void SwipeOn (GameObject target, bool up = false)
 	{

@@ -14,6 +14,7 @@ public class ProfileTests
 		stats.MatchesWon = GamePlayScene.Text ("Won", null);
 		stats.MatchesLost = GamePlayScene.Text ("Lost", null);
 		stats.TotalMatches = GamePlayScene.Text ("Total", null);
+		stats.PlayerName = GamePlayScene.Text ("Name", null);
 
 		GameObject root = GamePlayScene.Make ("Profile", null);
 		ProfileScript profile = root.AddComponent<ProfileScript> ();
@@ -45,10 +46,22 @@ public class ProfileTests
 		EngineHost.Advance (0.02f);
 		Assert.Equal ("7", stats.MatchesWon.text);
 
+		// Down turns to the next card and up back, on the phone by swipes, in the editor by left
+		// and right clicks; every card stays in its own slot and the one in slot 1 is picked.
 		Host.SwipeOn (touch);
-		Assert.Equal ("Picture1", profile.charMat.mainTexture.name);
+		Assert.Equal ("Picture3", profile.charMat.mainTexture.name);
 		Host.SwipeOn (touch);
-		Assert.Equal ("Picture2", profile.charMat.mainTexture.name);
+		Assert.Equal ("Picture4", profile.charMat.mainTexture.name);
+		Host.SwipeOn (touch, true);
+		Assert.Equal ("Picture3", profile.charMat.mainTexture.name);
+		Application.platform = RuntimePlatform.OSXEditor;
+		Menus.Press (touch, 0.1f);
+		Assert.Equal ("Picture4", profile.charMat.mainTexture.name);
+		Host.RightClick (touch);
+		Assert.Equal ("Picture3", profile.charMat.mainTexture.name);
+		Assert.Equal (profile.PlayerPos, profile.Player.Select (p => p.transform.localPosition));
+		Assert.Equal ("ChartSticker03", profile.Player.Single (p => p.transform.localScale.x == 0.25f).GetComponent<Renderer> ().material.mainTexture.name);
+		Application.platform = RuntimePlatform.Android;
 
 		Menus.Press (newButton, 0.1f);
 		Assert.True (entry.activeSelf);
