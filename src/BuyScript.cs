@@ -284,7 +284,8 @@ public class BuyScript : MonoBehaviour {
 		}
 		RaycastHit hit;
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if(Input.GetMouseButtonDown(0) && Physics.Raycast(ray,out hit)) {
+		// The right button turns the carousels back, so a right click is read here too.
+		if((Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1)) && Physics.Raycast(ray,out hit)) {
 			
 			if(hit.collider.gameObject.tag == "NewBtn") {
 				NameEntry.SetActive(true);
@@ -317,37 +318,38 @@ public class BuyScript : MonoBehaviour {
 				if ( Application.platform == RuntimePlatform.OSXEditor ) {
 					if(Input.GetMouseButtonDown(0)){//swipe down
 					
-						// Rotate down by one slot. Each piece moves to the next PlayerPos and the
-						// first wraps to index totalItemIndex. That wrapped piece becomes the
-						// enlarged, current one, and curItemTex is read from it.
+						// Rotate down by one slot. Each entry takes the next piece, which moves into
+						// that entry's slot, and the first wraps to index totalItemIndex. The piece
+						// now in slot 1 becomes the enlarged, current one, and curItemTex is read
+						// from it.
 						CurItemObj = ItemSelected[0];
 						for(int i=0;i<=totalItemIndex;i++){
 							if(i==totalItemIndex){
-								ItemSelected[totalItemIndex].transform.localPosition = PlayerPos[0];
 								ItemSelected[totalItemIndex] = CurItemObj;
-								ItemSelected[i].transform.localScale = new Vector3(0.25f,1,0.25f);
-								curItemTex = ItemSelected[i].GetComponent<Renderer>().material.mainTexture;
-								CurTexNum=i;
+								ItemSelected[totalItemIndex].transform.localPosition = PlayerPos[totalItemIndex];
+								ItemSelected[1].transform.localScale = new Vector3(0.25f,1,0.25f);
+								curItemTex = ItemSelected[1].GetComponent<Renderer>().material.mainTexture;
+								CurTexNum=1;
 							}else{
-								ItemSelected[i].transform.localPosition = PlayerPos[i+1];
 								ItemSelected[i] = ItemSelected[i+1];
+								ItemSelected[i].transform.localPosition = PlayerPos[i];
 								ItemSelected[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 							}
 						}
 					}
 					if(Input.GetMouseButtonDown(1)){//swipe up
 						// Rotate up by one slot. The last piece wraps to slot 0, and the piece
-						// landing in index 3 becomes the enlarged, current one.
+						// landing in index 1 becomes the enlarged, current one.
 						CurItemObj = ItemSelected[totalItemIndex];
 						for(int i=totalItemIndex;i>=0;i--){
 							if(i==0){
-								ItemSelected[0].transform.localPosition = PlayerPos[totalItemIndex];
 								ItemSelected[0] = CurItemObj;
+								ItemSelected[0].transform.localPosition = PlayerPos[0];
 								ItemSelected[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 							}else{
-								ItemSelected[i].transform.localPosition = PlayerPos[i-1];
 								ItemSelected[i] = ItemSelected[i-1];
-								if(i==3){
+								ItemSelected[i].transform.localPosition = PlayerPos[i];
+								if(i==1){
 									ItemSelected[i].transform.localScale = new Vector3(0.25f,1,0.25f);
 									curItemTex = ItemSelected[i].GetComponent<Renderer>().material.mainTexture;
 									CurTexNum=i;
@@ -409,19 +411,20 @@ public class BuyScript : MonoBehaviour {
 				if ( Application.platform == RuntimePlatform.OSXEditor ) {
 					if(Input.GetMouseButtonDown(0)){//swipe up
 						
-						// Outer carousel forward. Items has five slots; the category wrapping into
-						// index 4 becomes curTex, and the inner carousel is refilled from it.
+						// Outer carousel forward. Items has five slots, each entry the category in
+						// its slot; the one now in slot 1 becomes curTex, and the inner carousel is
+						// refilled from it.
 						CurObj = Items[0];
 						for(int i=0;i<Items.Length;i++){
 							if(i==4){
-								Items[4].transform.localPosition = ItemPos[0];
 								Items[4] = CurObj;
-								Items[i].transform.localScale = new Vector3(0.25f,1,0.25f);
-								curTex = Items[i].GetComponent<Renderer>().material.mainTexture;
+								Items[4].transform.localPosition = ItemPos[4];
+								Items[1].transform.localScale = new Vector3(0.25f,1,0.25f);
+								curTex = Items[1].GetComponent<Renderer>().material.mainTexture;
 								
 							}else{
-								Items[i].transform.localPosition = ItemPos[i+1];
 								Items[i] = Items[i+1];
+								Items[i].transform.localPosition = ItemPos[i];
 								Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 							}
 						}
@@ -454,17 +457,17 @@ public class BuyScript : MonoBehaviour {
 						}
 					}
 					if(Input.GetMouseButtonDown(1)){//swipe down
-						// Outer carousel backward. The category landing in index 3 becomes curTex.
+						// Outer carousel backward. The category landing in index 1 becomes curTex.
 						CurObj = Items[4];
 						for(int i=Items.Length-1;i>=0;i--){
 							if(i==0){
-								Items[0].transform.localPosition = ItemPos[4];
 								Items[0] = CurObj;
+								Items[0].transform.localPosition = ItemPos[0];
 								Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 							}else{
-								Items[i].transform.localPosition = ItemPos[i-1];
 								Items[i] = Items[i-1];
-								if(i==3){
+								Items[i].transform.localPosition = ItemPos[i];
+								if(i==1){
 									Items[i].transform.localScale = new Vector3(0.25f,1,0.25f);
 									curTex = Items[i].GetComponent<Renderer>().material.mainTexture;
 								}else{
@@ -588,14 +591,14 @@ public class BuyScript : MonoBehaviour {
 								CurItemObj = ItemSelected[0];
 								for(int i=0;i<=totalItemIndex;i++){
 									if(i==totalItemIndex){
-										ItemSelected[totalItemIndex].transform.localPosition = PlayerPos[0];
 										ItemSelected[totalItemIndex] = CurItemObj;
-										ItemSelected[i].transform.localScale = new Vector3(0.25f,1,0.25f);
-										curItemTex = ItemSelected[i].GetComponent<Renderer>().material.mainTexture;
-										CurTexNum=i;
+										ItemSelected[totalItemIndex].transform.localPosition = PlayerPos[totalItemIndex];
+										ItemSelected[1].transform.localScale = new Vector3(0.25f,1,0.25f);
+										curItemTex = ItemSelected[1].GetComponent<Renderer>().material.mainTexture;
+										CurTexNum=1;
 									}else{
-										ItemSelected[i].transform.localPosition = PlayerPos[i+1];
 										ItemSelected[i] = ItemSelected[i+1];
+										ItemSelected[i].transform.localPosition = PlayerPos[i];
 										ItemSelected[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 									}
 								}
@@ -603,13 +606,13 @@ public class BuyScript : MonoBehaviour {
 								CurItemObj = ItemSelected[totalItemIndex];
 								for(int i=totalItemIndex;i>=0;i--){
 									if(i==0){
-										ItemSelected[0].transform.localPosition = PlayerPos[totalItemIndex];
 										ItemSelected[0] = CurItemObj;
+										ItemSelected[0].transform.localPosition = PlayerPos[0];
 										ItemSelected[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 									}else{
-										ItemSelected[i].transform.localPosition = PlayerPos[i-1];
 										ItemSelected[i] = ItemSelected[i-1];
-										if(i==3){
+										ItemSelected[i].transform.localPosition = PlayerPos[i];
+										if(i==1){
 											ItemSelected[i].transform.localScale = new Vector3(0.25f,1,0.25f);
 											curItemTex = ItemSelected[i].GetComponent<Renderer>().material.mainTexture;
 											CurTexNum=i;
@@ -685,14 +688,14 @@ public class BuyScript : MonoBehaviour {
 									CurObj = Items[0];
 									for(int i=0;i<Items.Length;i++){
 										if(i==4){
-											Items[4].transform.localPosition = ItemPos[0];
 											Items[4] = CurObj;
-											Items[i].transform.localScale = new Vector3(0.25f,1,0.25f);
-											curTex = Items[i].GetComponent<Renderer>().material.mainTexture;
+											Items[4].transform.localPosition = ItemPos[4];
+											Items[1].transform.localScale = new Vector3(0.25f,1,0.25f);
+											curTex = Items[1].GetComponent<Renderer>().material.mainTexture;
 											
 										}else{
-											Items[i].transform.localPosition = ItemPos[i+1];
 											Items[i] = Items[i+1];
+											Items[i].transform.localPosition = ItemPos[i];
 											Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 										}
 									}
@@ -726,13 +729,13 @@ public class BuyScript : MonoBehaviour {
 									CurObj = Items[4];
 									for(int i=Items.Length-1;i>=0;i--){
 										if(i==0){
-											Items[0].transform.localPosition = ItemPos[4];
 											Items[0] = CurObj;
+											Items[0].transform.localPosition = ItemPos[0];
 											Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 										}else{
-											Items[i].transform.localPosition = ItemPos[i-1];
 											Items[i] = Items[i-1];
-											if(i==3){
+											Items[i].transform.localPosition = ItemPos[i];
+											if(i==1){
 												Items[i].transform.localScale = new Vector3(0.25f,1,0.25f);
 												curTex = Items[i].GetComponent<Renderer>().material.mainTexture;
 											}else{

@@ -76,10 +76,10 @@ public class ShopTests
 		Host.SwipeOn (GameObject.FindWithTag (tag), up);
 	}
 
-	/// <summary>Four category swipes up to the skin tones, Next, and the shop opened again.</summary>
+	/// <summary>Two category swipes up to the skin tones, Next, and the shop opened again.</summary>
 	void ReopenAfterTheSkinTones ()
 	{
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 2; i++)
 			Swipe ("touchItemObject", true);
 		Assert.True (shop.ItemGroup [4].activeSelf);
 		Menus.Press (shop.ProfileNextButton);
@@ -97,7 +97,9 @@ public class ShopTests
 	{
 		Build (250);
 		Assert.Equal ("TShirt3", shop.charMat [0].mainTexture.name);
-		Swipe ("touchobj");
+		Menus.Press (GameObject.FindWithTag ("touchobj"), 0.1f);
+		Assert.Equal ("PJersey2", shop.charMat [0].mainTexture.name);
+		Swipe ("touchobj", true);
 		Assert.Equal ("PJersey1", shop.charMat [0].mainTexture.name);
 		Assert.True (shop.BuyButton.activeSelf);
 		Assert.Equal ("100", shop.BuyCoinsText.text);
@@ -115,7 +117,7 @@ public class ShopTests
 	public void WithoutCoinsBuyShowsTheMessageAndBackAndNewLeaveTheShop ()
 	{
 		Build (99);
-		Swipe ("touchobj");
+		Swipe ("touchobj", true);
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.True (shop.NoCoinsMsg.activeSelf);
 		Assert.Equal (99, PlayerPrefs.GetInt ("TotalCoins"));
@@ -151,10 +153,12 @@ public class ShopTests
 	{
 		Build (300);
 		Application.platform = RuntimePlatform.OSXEditor;
-		Menus.Press (GameObject.FindWithTag ("touchItemObject"), 0.1f);
+		Host.RightClick (GameObject.FindWithTag ("touchItemObject"));
 		Assert.True (shop.ItemGroup [0].activeSelf);
 		Assert.False (shop.ItemGroup [1].activeSelf);
 		Menus.Press (GameObject.FindWithTag ("touchobj"), 0.1f);
+		Assert.Equal (shop.ItemPos, shop.Items.Select (p => p.transform.localPosition));
+		Assert.Equal (shop.PlayerPos, shop.ItemSelected.Select (p => p.transform.localPosition));
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (200, PlayerPrefs.GetInt ("TotalCoins"));
 		Assert.Equal (1, shop.PlayerHairStyle.Count (h => h.activeSelf));
@@ -165,22 +169,28 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void TurningTheCategoriesBackToShoesTurnsOnlyTheSevenShoes ()
+	public void TurningTheCategoriesBackToShoesTurnsOnlyTheSevenShoesAndBackOnToJerseysAllTen ()
 	{
 		Build (100);
-		Swipe ("touchItemObject", true);
-		Swipe ("touchobj");
+		for (int i = 0; i < 4; i++)
+			Swipe ("touchItemObject", true);
+		Assert.DoesNotContain (Debug.logs, l => l.Contains ("Exception"));
+		Swipe ("touchobj", true);
 		Assert.Equal ("PShoes1", shop.charMat [1].mainTexture.name);
 		Assert.Equal (shop.PlayerPos [7], shop.Jersey [7].transform.localPosition);
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Shoes1"));
+		Swipe ("touchItemObject", true);
+		for (int i = 0; i < 6; i++)
+			Swipe ("touchobj");
+		Assert.Equal ("PJersey8", shop.charMat [0].mainTexture.name);
 	}
 
 	[Fact]
 	public void BuyUnlocksThePieceShownAfterACategoryChange ()
 	{
 		Build (200);
-		Swipe ("touchItemObject");
+		Swipe ("touchItemObject", true);
 		Swipe ("touchobj");
 		Swipe ("touchItemObject");
 		Assert.True (shop.ItemGroup [1].activeSelf);
@@ -195,8 +205,8 @@ public class ShopTests
 	public void NextSavesOnlyBoughtPiecesAlsoAfterTheShopReopens ()
 	{
 		Build (100);
-		Swipe ("touchItemObject");
-		Swipe ("touchobj");
+		Swipe ("touchItemObject", true);
+		Swipe ("touchobj", true);
 		Menus.Press (shop.BuyButton, 0.1f);
 		Swipe ("touchItemObject");
 		Swipe ("touchItemObject");
@@ -228,7 +238,7 @@ public class ShopTests
 	{
 		Build (100);
 		ReopenAfterTheSkinTones ();
-		Swipe ("touchobj");
+		Swipe ("touchobj", true);
 		Assert.True (shop.ItemGroup [1].activeSelf);
 		Assert.Equal ("PJersey1", shop.charMat [0].mainTexture.name);
 		Menus.Press (shop.BuyButton, 0.1f);
