@@ -247,6 +247,13 @@ public class _ChallengeManager : MonoBehaviour {
 
 	void LoadLevel(int Target, int DangerIndex){
 
+		// The last kick's targets and dangers turn back into plain boxes first, so each new chance
+		// tags the level's counts afresh instead of piling up until no plain box is left.
+		foreach (string Tagged in new[] { "target", "danger" })
+			foreach (GameObject Box in GameObject.FindGameObjectsWithTag (Tagged)) {
+				Box.GetComponent<Renderer>().material.mainTexture = TargetTexture[0];
+				Box.tag = "box";
+			}
 		
 		// Boxes are searched again each pass because retagging removes them from the "box" set; if
 		// fewer boxes are left than requested, Random.Range returns 0 and indexing throws.
@@ -339,10 +346,11 @@ public class _ChallengeManager : MonoBehaviour {
 
     void SetLevelNumber(int Index)
     {
-        // Ten rounds move to the next level and reset the round count.
+        // Ten rounds move to the next level and reset the round count; level 10 is the last, so
+        // it is played again.
         if (RoundIndex > 9)
         {
-            PlayerPrefs.SetInt("LEVELNO", Index + 1);
+            PlayerPrefs.SetInt("LEVELNO", Index < 10 ? Index + 1 : 10);
             PlayerPrefs.SetInt("ROUNDINDEX", 0);
         }
         else

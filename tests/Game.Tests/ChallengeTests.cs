@@ -119,6 +119,9 @@ public class ChallengeTests
 		Start (3, 9);
 		Hit ("target");
 		Assert.Equal (new[] { 4, 0 }, new[] { "LEVELNO", "ROUNDINDEX" }.Select (PlayerPrefs.GetInt));
+		Start (10, 9);
+		Hit ("target");
+		Assert.Equal (new[] { 10, 0 }, new[] { "LEVELNO", "ROUNDINDEX" }.Select (PlayerPrefs.GetInt));
 
 		_ChallengeManager cm = Start (3, 5);
 		float time = cm.GameTime;
@@ -136,6 +139,8 @@ public class ChallengeTests
 		Assert.Single (GameObject.FindGameObjectsWithTag ("wave"));
 		EngineHost.Advance (3.1f);
 		Assert.Same (first, GameObject.FindWithTag ("CHmanager").GetComponent<_ChallengeManager> ());
+		Assert.Single (GameObject.FindGameObjectsWithTag ("target"));
+		Assert.Equal (3, GameObject.FindGameObjectsWithTag ("danger").Length);
 		Hit ("box");
 		EngineHost.Advance (3.5f);
 		Assert.NotSame (first, GameObject.FindWithTag ("CHmanager").GetComponent<_ChallengeManager> ());
