@@ -14,13 +14,14 @@ public class SwipeTrail : MonoBehaviour {
 	{
 	}
 	
-	void FixedUpdate () {
+	// Read once a frame, as the press is: a physics step may not run in the frame it happens.
+	void Update () {
 		
 		if(Input.GetKey("mouse 0") )
 		{
 			mousePos = Input.mousePosition;
-			// With a perspective camera the z of the mouse position is 0, so this returns the
-			// camera position.
+			// Five units in front of the camera, where the trail then follows the pointer.
+			mousePos.z = 5;
 			mousePos = GetComponent<Camera>().ScreenToWorldPoint(mousePos);
 			
 			

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves Tp to follow the pointer 10 units along the main camera's z from its own z.
+/// Moves Tp to follow the pointer 10 units in front of the main camera.
 /// </summary>
 public class TrailSwipe : MonoBehaviour {
 
@@ -33,7 +33,7 @@ public class TrailSwipe : MonoBehaviour {
 		{
 			mousePos = Input.mousePosition;
 			
-			Tp.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, (Camera.main.transform.position.z + 10)));
+			Tp.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y, 10));
 			}
 	}
 

@@ -23,6 +23,7 @@ public class _Trail_particle_move : MonoBehaviour
             if (Input.GetKey("mouse 0"))//mouse 0 is automatically sets to left button and 1 is for right
             {
                 mousePos = Input.mousePosition;
+                mousePos.z = 5;
                 mousePos = maincam.ScreenToWorldPoint(mousePos);
                 transform.position = mousePos;
                 Destroy(this.gameObject, 2f);

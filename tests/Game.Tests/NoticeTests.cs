@@ -105,7 +105,7 @@ public class TrailTests
 		EngineHost.Advance (0.02f);
 		GameObject clone = GameObject.Find ("Trail(Clone)");
 		Assert.NotNull (clone);
-		Assert.Equal (cam.ScreenToWorldPoint (new Vector3 (300, 200, 0)), clone.transform.position);
+		Assert.Equal (cam.ScreenToWorldPoint (new Vector3 (300, 200, 5)), clone.transform.position);
 		Input.SetTouch (TouchPhase.Moved, new Vector2 (500, 400));
 		EngineHost.Advance (0.02f);
 		Assert.Equal (cam.ScreenToWorldPoint (new Vector3 (500, 400, 5)), clone.transform.position);
@@ -115,6 +115,12 @@ public class TrailTests
 		Assert.True (clone);
 		EngineHost.Advance (0.6f);
 		Assert.False (clone);
+		// A frame that spans two physics steps, here with time running twice as fast, still
+		// makes one trail for one touch.
+		Time.timeScale = 2;
+		Input.SetTouch (TouchPhase.Began, new Vector2 (300, 200));
+		EngineHost.Advance (0.02f);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("trail"));
 
 		Host.Fresh ();
 		Application.platform = RuntimePlatform.OSXEditor;
@@ -130,7 +136,7 @@ public class TrailTests
 		Assert.NotNull (mouseTrail);
 		Input.SetMouse (0, new Vector3 (700, 500, 0), null);
 		EngineHost.Advance (0.02f);
-		Assert.Equal (camera.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (700, 500, 0)), mouseTrail.transform.position);
+		Assert.Equal (camera.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (700, 500, 5)), mouseTrail.transform.position);
 		Input.SetMouse (0, new Vector3 (700, 500, 0), false);
 		Input.SetMouse (0, new Vector3 (700, 500, 0), true);
 		EngineHost.Advance (0.02f);
