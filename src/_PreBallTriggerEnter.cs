@@ -138,7 +138,7 @@ public class _PreBallTriggerEnter : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// A RandAnim value with no case leaves AnimStatus as it was.
+	/// Each RandAnim value, 0 to 13, picks a dive.
 	/// </summary>
 	void SelectRandAnim(){
 		switch(RandAnim){
@@ -182,7 +182,7 @@ public class _PreBallTriggerEnter : MonoBehaviour {
 				case 13:
                      AnimStatus = Anim.a_m_left;
 				break;
-				case 14:
+				case 8:
                      AnimStatus = Anim.a_m_right;
 				break;
 			

@@ -23,6 +23,8 @@ public class _fadeOut : MonoBehaviour
 
         isCrosseFadeIn = true;
         isCrossFadeOut = false;
+        // One coroutine switches to fade-out 0.2 s in and resets fadeTime once.
+        StartCoroutine(WaitForFadeOut(.2f));
     }
 
     // Update is called once per frame
@@ -37,9 +39,6 @@ public class _fadeOut : MonoBehaviour
             {
                 GetComponent<GUITexture>().color = new Color(0.5f, 0.5f, 0.5f, Mathf.Lerp(0, 0.8f, fadeTime));
             }
-            // A coroutine is started on every fade-in frame. The first one to finish, 0.2 s in,
-            // switches to fade-out and resets fadeTime.
-            StartCoroutine(WaitForFadeOut(.2f));
         }
 
         if (isCrossFadeOut)
