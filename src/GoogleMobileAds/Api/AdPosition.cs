@@ -1,6 +1,3 @@
-using System.Runtime.CompilerServices;
-using UnityEngine;
-
 namespace GoogleMobileAds.Api
 {
     /// <summary>
