@@ -25,7 +25,7 @@ public class VersesMenu : MonoBehaviour {
 	public GoogleMobileAdsScript AdObj;
 
 	void Start(){
-		AdObj = (GameObject.Find("Main Camera")).GetComponent<GoogleMobileAdsScript>();
+		AdObj = GameObject.Find("Main Camera").GetComponent<GoogleMobileAdsScript>();
 	}
 
 

@@ -141,7 +141,7 @@ public class WorlCupCountrySelect : MonoBehaviour {
 						
 						while(!val){
 							
-							int RandTemp = (int)Random.Range(1,33);
+							int RandTemp = Random.Range(1,33);
 							if(!FlagVal[RandTemp-1] && RandTemp != myTag) {
 								val = true;
 								FlagVal[RandTemp-1] = true;

@@ -75,17 +75,17 @@ public class _GameOver : MonoBehaviour {
         {
             GameUI.SetActive (false);
         }
-        bg.pixelInset = new Rect(0f,0f,(float)Screen.width, (float)Screen.height);
-        GameStatus.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 3) , (float)(Screen.height /12));
-        BtnHome.pixelInset = new Rect(0f, 0f, (float)(Screen.height / 6), (float)(Screen.height / 6));
-        BtnRestart.pixelInset = new Rect(0f, 0f, (float)(Screen.height / 6), (float)(Screen.height / 6));
-        BtnNext.pixelInset = new Rect(0f, 0f, (float)(Screen.height / 6), (float)(Screen.height / 6));
+        bg.pixelInset = new Rect(0f,0f,Screen.width, Screen.height);
+        GameStatus.pixelInset = new Rect(0f, 0f, Screen.width / 3 , Screen.height /12);
+        BtnHome.pixelInset = new Rect(0f, 0f, Screen.height / 6, Screen.height / 6);
+        BtnRestart.pixelInset = new Rect(0f, 0f, Screen.height / 6, Screen.height / 6);
+        BtnNext.pixelInset = new Rect(0f, 0f, Screen.height / 6, Screen.height / 6);
         NamePlayerText .text = PlayerPrefs.GetString("PNAME");
         NameAIText.text = PlayerPrefs.GetString("AINAME");
         EarnMessage.text = "You earned " + PlayerPrefs.GetInt("CurrentGold") + " coins and " + PlayerPrefs.GetInt("CurrentPoints") + " points";
     // Flag Guy
-        _FlagPlayer.texture = _FlagImage[((PlayerPrefs.GetInt("PlayerTexture")) - 1)];
-        _FlagAI.texture = _FlagImage[(PlayerPrefs.GetInt("AITexture") - 1)];
+        _FlagPlayer.texture = _FlagImage[PlayerPrefs.GetInt("PlayerTexture") - 1];
+        _FlagAI.texture = _FlagImage[PlayerPrefs.GetInt("AITexture") - 1];
         _FlagAI.pixelInset = new Rect(0,0,Screen.height/4f, Screen.height/8f);
         _FlagPlayer.pixelInset = new Rect(0,0,Screen.height/4f, Screen.height/8f);
         // A draw counts as a loss here, since only a strictly higher player score wins.

@@ -12,8 +12,8 @@ public class _KeeperController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        (transform).GetComponent<Animation>().Play("ch_idle");
-        (transform).GetComponent<Animation>().wrapMode = WrapMode.Loop;
+        transform.GetComponent<Animation>().Play("ch_idle");
+        transform.GetComponent<Animation>().wrapMode = WrapMode.Loop;
     }
 
     // Update is called once per frame

@@ -7,8 +7,8 @@ public class _PlayerController : MonoBehaviour
 
     void Start()
     {
-        (transform).GetComponent<Animation>().Play("ch_kick_idle");
-        (transform).GetComponent<Animation>().wrapMode = WrapMode.Loop;
+        transform.GetComponent<Animation>().Play("ch_kick_idle");
+        transform.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 
     }
 

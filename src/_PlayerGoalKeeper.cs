@@ -36,7 +36,7 @@ public class _PlayerGoalKeeper : _BaseClass {
 					PerformAnimationTrigger();
 					// A release only counts while the manager allows keeper movement, and clearing
 					// IsGoalKeeperMove makes it count once.
-					if((Input.GetMouseButtonUp(0) && fm.IsGoalKeeperMove)){
+					if(Input.GetMouseButtonUp(0) && fm.IsGoalKeeperMove){
 						isTouchByPlayer=true;
 						fm.IsGoalKeeperMove=false;
 						
