@@ -167,7 +167,7 @@ public class CH_SwipeController : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(KickSound);
 		if(!isKicked)
 		{
-			GameObject Obj = (GameObject)Instantiate(HitParticle, this.transform.position, Quaternion.identity);
+			Instantiate(HitParticle, this.transform.position, Quaternion.identity);
 			isKicked = true;
 			Destroy(this.gameObject, 4);
 		}

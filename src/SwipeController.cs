@@ -394,7 +394,7 @@ if(fm.DifficultyLevel ==7)
 				Instantiate(GameNotification);
 				pgk.AutoKeeperAnimation();
 					transform.GetComponent<Rigidbody>().velocity = new Vector3(0,0 ,-10);
-				GameObject impact = Instantiate(HitParticle,  transform.position, Quaternion.identity) as GameObject;
+				Instantiate(HitParticle,  transform.position, Quaternion.identity);
 				
 			}
 			
@@ -418,7 +418,7 @@ if(fm.DifficultyLevel ==7)
 						isNotified = true;
 						Instantiate(GameNotification);
 						pgk.AutoKeeperAnimation();
-			GameObject impact = Instantiate(HitParticle,  transform.position, Quaternion.identity) as GameObject;
+			Instantiate(HitParticle,  transform.position, Quaternion.identity);
 			
 			}
 						

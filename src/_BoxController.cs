@@ -80,7 +80,7 @@ public class _BoxController : MonoBehaviour {
                 o.GetComponent<GUIText>().fontSize = GameFontSize * 2;
 
                 CHManager.SendMessage("TimeDecrement", 5);
-                GameObject pt = (GameObject)Instantiate(Blustparticle, this.transform.position, Quaternion.identity);
+                Instantiate(Blustparticle, this.transform.position, Quaternion.identity);
 
                 // The collider grows for one second after a hit, then WaitForNormal sets it back
                 // to unit size.
@@ -92,7 +92,7 @@ public class _BoxController : MonoBehaviour {
             // A box that falls to the ground is replaced by an explosion and destroyed.
             if (coll.collider.tag == "ground")
             {
-                GameObject o = (GameObject)Instantiate(Explosion, this.transform.position, Quaternion.identity);
+                Instantiate(Explosion, this.transform.position, Quaternion.identity);
                 Destroy(this.gameObject);
             }
         }
@@ -104,7 +104,7 @@ public class _BoxController : MonoBehaviour {
             {
                 isCollide = true;
 
-                GameObject pt = (GameObject)Instantiate(HitParticle, this.transform.position, Quaternion.identity);
+                Instantiate(HitParticle, this.transform.position, Quaternion.identity);
                 this.transform.GetComponent<BoxCollider>().size = new Vector3(1.3f, 1.3f, 1.3f);
                 StartCoroutine(WaitForNormal());
             }
@@ -113,7 +113,7 @@ public class _BoxController : MonoBehaviour {
             {
                 pos = new Vector3(transform.position.x, -1.6f, transform.position.z);
                 
-                GameObject o = (GameObject)Instantiate(Explosion, this.transform.position, Quaternion.identity);
+                Instantiate(Explosion, this.transform.position, Quaternion.identity);
                 Destroy(this.gameObject);
             }
         }
@@ -128,7 +128,7 @@ public class _BoxController : MonoBehaviour {
 
                 this.transform.GetComponent<BoxCollider>().size = new Vector3(1.7F, 1.7f, 1.7f);
 
-                GameObject pt = (GameObject)Instantiate(TimeParticle, this.transform.position, Quaternion.identity);
+                Instantiate(TimeParticle, this.transform.position, Quaternion.identity);
 
                 // Both branches give +10, so the 60-second check has no effect.
                 if (CM.GameTime < 60)
@@ -156,7 +156,7 @@ public class _BoxController : MonoBehaviour {
 
             if (coll.collider.tag == "ground")
             {
-                GameObject o = (GameObject)Instantiate(Explosion, this.transform.position, Quaternion.identity);
+                Instantiate(Explosion, this.transform.position, Quaternion.identity);
                 Destroy(this.gameObject);
             }
         }

@@ -299,7 +299,7 @@ public class _CH_SwipeController : MonoBehaviour {
         if ((coll.collider.tag == "target" || coll.collider.tag == "danger" || coll.collider.tag == "box" || coll.collider.tag == "miss") && !isWaveParticle)
         {
             isWaveParticle = true;
-            GameObject o = (GameObject)Instantiate(ShockWave);
+            Instantiate(ShockWave);
 
             Player.GetComponent<Animation>().Play("ch_kick_idle");
             Player.GetComponent<Animation>().wrapMode = WrapMode.Once;

@@ -205,19 +205,19 @@ public class _ChallengeManager : MonoBehaviour {
             currentTurnTime = 0.0f;
 
             Minutes = (int)GameTime / 60;
-            Seconds = (int)GameTime % 60;;
+            Seconds = (int)GameTime % 60;
         }
 
         if (GameTime > 0)
         {
-          TextTimer.text = "" + string.Format("{0:00}:{1:00}", Minutes, Seconds);
+          TextTimer.text = string.Format("{0:00}:{1:00}", Minutes, Seconds);
         }
 
         // Penalties can push GameTime below zero; isOver stops this from firing twice.
         if (Minutes < 1 && Seconds < 1 && GameTime < 1 && !isOver)
         {
             isOver = true;
-            TextTimer.text = "" + string.Format("{0:00}:{1:00}", 0, 0);
+            TextTimer.text = string.Format("{0:00}:{1:00}", 0, 0);
             if (PlayerPrefs.GetInt("mySound") > 0)
             {
                 GetComponent<AudioSource>().PlayOneShot(overSound);

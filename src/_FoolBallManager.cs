@@ -766,7 +766,7 @@ public class _FoolBallManager : MonoBehaviour
 		}
 
 		if (elapseTime > 0) {
-			textTimer.text = "" + string.Format ("{00:00:00}", this.elapseTime);
+			textTimer.text = string.Format ("{00:00:00}", this.elapseTime);
 		}
 
 		// When fewer than two seconds remain, the turn is forced as a miss: currentScore = 0

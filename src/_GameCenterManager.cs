@@ -168,8 +168,7 @@ public class _GameCenterManager : MonoBehaviour
                 mylog = "Leaderboard:\n";
                 foreach (IScore MyScoreData in MyScore)
                 {
-                    string ScoreData = mylog;
-                    mylog = ScoreData + "\t" + MyScoreData.userID + " " + MyScoreData.formattedValue + " " + MyScoreData.date + "\n";
+                    mylog += "\t" + MyScoreData.userID + " " + MyScoreData.formattedValue + " " + MyScoreData.date + "\n";
                 }
                 Debug.Log(mylog);
             }

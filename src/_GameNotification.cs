@@ -46,7 +46,7 @@ public class _GameNotification : MonoBehaviour {
                 // Case 2 shows the same save but pays nothing.
                 case 1:
                     fm.ExpressionCamera(2);
-                    GameObject go  = (GameObject)Instantiate(ShockWave,GKeeper, Quaternion.identity);
+                    Instantiate(ShockWave,GKeeper, Quaternion.identity);
                    
                     int SavedTotal = PlayerPrefs.GetInt("GoalSaved");
                     PlayerPrefs.SetInt("GoalSaved", SavedTotal + 1);
@@ -123,7 +123,7 @@ public class _GameNotification : MonoBehaviour {
             {
                 case 1:               
 
-                   GameObject go  = (GameObject)Instantiate(ShockWave, GKeeper, Quaternion.identity);
+                   Instantiate(ShockWave, GKeeper, Quaternion.identity);
 
                     Express = Expression.SadPlayer;
                     if (PlayerPrefs.GetInt("mySound") == 1)
