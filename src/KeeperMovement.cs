@@ -63,7 +63,7 @@ public class KeeperMovement : _BaseClass
 	public void GoalKeeperMoveTo(Vector3 moveTo)
 	{
 		// The save animation starts half a second after this call, not now.
-		StartCoroutine(waitForSerilizeAnimation());
+		StartCoroutine(waitForSaveAnimation());
 
 		// Targets above 2.0 are lowered to 1.7 so the keeper never aims over the bar.
 		if(moveTo.y > 2.0f)
@@ -90,7 +90,7 @@ public class KeeperMovement : _BaseClass
 
 	}
 
-	IEnumerator waitForSerilizeAnimation()
+	IEnumerator waitForSaveAnimation()
 	{
 		yield return new WaitForSeconds(0.5f);
 		// AnimStatus is never changed here, so the up save is the one that plays.

@@ -15,7 +15,7 @@ public class LoadingGamePlay : MonoBehaviour
 	public	float	loadingTime ;
 	public float LoadingSplitter ;
 
-	private bool isCrosseFadeIn;
+	private bool isCrossFadeIn;
 	private bool isCrossFadeOut;
 	// Use this for initialization
 	private	void Start ()

@@ -125,13 +125,13 @@ public class _ChallengeManager : MonoBehaviour {
 
         GameTime = 70;
 
-        InitilizeGame();
+        InitializeGame();
 
         TotalCoins = PlayerPrefs.GetInt("TotalCoins");
 
 	}
 
-    void InitilizeGame()
+    void InitializeGame()
     {
 
        // Each case passes target and danger counts to LoadLevel; a level above 10 changes no boxes
@@ -430,7 +430,7 @@ public class _ChallengeManager : MonoBehaviour {
         // level's kicks are used up, LoadGameQuickly loads the scene again for a new try.
         Instantiate(FootBall);
         Instantiate(BallStack);
-        InitilizeGame();
+        InitializeGame();
 
 
 

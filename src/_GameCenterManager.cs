@@ -27,12 +27,12 @@ public class _GameCenterManager : MonoBehaviour
         // Activate must run before Authenticate so that Social.Active is the Play Games platform
         // and not Unity's default.
         GooglePlayGames.PlayGamesPlatform.Activate();
-        AuthonicatePlayer();
+        AuthenticatePlayer();
     }
 
-    void AuthonicatePlayer()
+    void AuthenticatePlayer()
     {
-        Social.Active.localUser.Authenticate(ProcessAuthentiation);
+        Social.Active.localUser.Authenticate(ProcessAuthentication);
     }
 
     /// <summary>
@@ -92,8 +92,8 @@ public class _GameCenterManager : MonoBehaviour
     {
         // The score is kept as an int in PlayerPrefs and widened to long because ReportScore takes
         // a long.
-        long mysocre = PlayerPrefs.GetInt("TotalScore");
-        Social.ReportScore(mysocre, "YOUR_LEADERBOARD_HIGHSCORE_ID", delegate(bool success)
+        long myscore = PlayerPrefs.GetInt("TotalScore");
+        Social.ReportScore(myscore, "YOUR_LEADERBOARD_HIGHSCORE_ID", delegate(bool success)
         {
             if (success)
             {
@@ -129,7 +129,7 @@ public class _GameCenterManager : MonoBehaviour
     {
 
     }
-    void ProcessAuthentiation(bool success)
+    void ProcessAuthentication(bool success)
     {
         if (success)
         {
@@ -143,8 +143,8 @@ public class _GameCenterManager : MonoBehaviour
 
     void LeagueScorereport()
     {
-        long mysocre = PlayerPrefs.GetInt("LeagueScore");
-        Social.ReportScore(mysocre, "YOUR_LEADERBOARD_LEAGUE_ID", delegate(bool success)
+        long myscore = PlayerPrefs.GetInt("LeagueScore");
+        Social.ReportScore(myscore, "YOUR_LEADERBOARD_LEAGUE_ID", delegate(bool success)
         {
             if (success)
             {

@@ -198,7 +198,7 @@ public class _GameNotification : MonoBehaviour {
         Destroy(this.gameObject, 6f);
     }
 
-    IEnumerator WaitForparticle(float tm, Vector3 pos)
+    IEnumerator WaitForParticle(float tm, Vector3 pos)
     {
         yield return new WaitForSeconds(tm);
     }

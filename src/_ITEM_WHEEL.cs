@@ -23,7 +23,7 @@ public class _ITEM_WHEEL : MonoBehaviour
     Quaternion TempRotation;
     Quaternion SelfRotation;
     public bool isCueAnim;
-    bool isFilp;
+    bool isFlip;
     bool isSliderEnable;
     float cueTime;
     public Camera Cam2d;

@@ -65,7 +65,7 @@ public class _PlayerGoalKeeper : _BaseClass {
 			
              // This plays the clip for the previous AnimStatus before the raycast updates it, so a
              // newly hit zone shows on the next frame.
-             waitForSerilizeAnimation();
+             PlaySaveAnimation();
              ray = GetComponent<Camera>().ScreenPointToRay(Input.mousePosition); 
 
                 // The ray is limited to 500 units and to the layers in lm, so only those colliders
@@ -139,7 +139,7 @@ public class _PlayerGoalKeeper : _BaseClass {
 	/// Maps AnimStatus to a clip; sideways and low dives play faster than animspeed, e.g. 0.8 * 2.5
 	/// = 2.0 for ch_jump_l.
 	/// </summary>
-	void waitForSerilizeAnimation(){
+	void PlaySaveAnimation(){
 		fm.getGoalKeeperReady();
 		// Once makes each dive play a single time instead of looping.
 		Player_GK.GetComponent<Animation>().wrapMode=WrapMode.Once;

@@ -131,7 +131,7 @@ public class _PreBallTriggerEnter : MonoBehaviour {
                 }
 
 			}
-			waitForSerilizeAnimation();
+			PlaySaveAnimation();
 			
 		}
 	}
@@ -194,7 +194,7 @@ public class _PreBallTriggerEnter : MonoBehaviour {
 	/// Same clip mapping as the player keeper, scaled by this level's animspeed, e.g. 1.5 * 2.2 =
 	/// 3.3 for the low dives.
 	/// </summary>
-	void waitForSerilizeAnimation(){
+	void PlaySaveAnimation(){
 		Player_GK.GetComponent<Animation>().wrapMode=WrapMode.Once;
         switch (AnimStatus)
         {

@@ -20,7 +20,7 @@ public class _WorldCupWinAnimation : MonoBehaviour {
 		}
 		// After 6 seconds it spawns the fade, then waits one more second before loading
 		// EndWorldCup.
-		StartCoroutine(WaitForreload(6f));
+		StartCoroutine(WaitForReload(6f));
 		// As in the match, a bought piece n (1 to 10) shows hair model n - 1 and none (0) shows
 		// model 0.
 		INDEX_HairStyle = PlayerPrefs.GetInt("SPECIAL_HAIRSTYLE");
@@ -30,7 +30,7 @@ public class _WorldCupWinAnimation : MonoBehaviour {
 		Model_Player_HairStyle[INDEX_HairStyle > 0 ? INDEX_HairStyle - 1 : 0].SetActive(true);
 	}
 
-	IEnumerator WaitForreload(float tm){
+	IEnumerator WaitForReload(float tm){
 		yield return new WaitForSeconds(tm);
 		Instantiate(CroseFadeTransition);
 		yield return new WaitForSeconds(1f);

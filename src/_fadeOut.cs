@@ -12,7 +12,7 @@ public class _fadeOut : MonoBehaviour
     bool isLoaded;
     public float loadingTime, LoadingSplitter;
 
-    bool isCrosseFadeIn, isCrossFadeOut;
+    bool isCrossFadeIn, isCrossFadeOut;
     // Use this for initialization
     void Start()
     {
@@ -21,7 +21,7 @@ public class _fadeOut : MonoBehaviour
         GetComponent <GUITexture>().pixelInset = new Rect(0, 0, width, height);
         Destroy(this.gameObject, 5f);
 
-        isCrosseFadeIn = true;
+        isCrossFadeIn = true;
         isCrossFadeOut = false;
         // One coroutine switches to fade-out 0.2 s in and resets fadeTime once.
         StartCoroutine(WaitForFadeOut(.2f));
@@ -30,7 +30,7 @@ public class _fadeOut : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isCrosseFadeIn)
+        if (isCrossFadeIn)
         {
             // LoadingSplitter is the duration of a full fade in seconds: 0.5 fades in half a
             // second. It must not be zero.
@@ -53,7 +53,7 @@ public class _fadeOut : MonoBehaviour
     IEnumerator WaitForFadeOut(float tm)
     {
         yield return new WaitForSeconds(tm);
-        isCrosseFadeIn = false;
+        isCrossFadeIn = false;
         isCrossFadeOut = true;
         fadeTime = 0;
     }
