@@ -187,10 +187,10 @@ public class CH_SwipeController : MonoBehaviour
 				moveTo = tracPos[i];
 				i++;
 				
-				Vector3 NotAngle = moveTo - transform.position;
+				Vector3 vel = moveTo - transform.position;
 				// With dragDamper 5, Lerp clamps t to 1, so velocity becomes the full offset to
 				// the point.
-				GetComponent<Rigidbody>().velocity = Vector3.Lerp(GetComponent<Rigidbody>().velocity, NotAngle, dragDamper);
+				GetComponent<Rigidbody>().velocity = Vector3.Lerp(GetComponent<Rigidbody>().velocity, vel, dragDamper);
 			}
 			
 			

@@ -120,10 +120,10 @@ public class CountrySelectMenu : MonoBehaviour {
 				if(CountryHIT.collider.gameObject.layer == 17)
 				{
 					
-					string LevelTag = CountryHIT.collider.gameObject.tag;
+					string FlagTag = CountryHIT.collider.gameObject.tag;
 					// Flag tags are "1".."32"; flagButtons[myTag-1] is the flag for that tag.
-					myTag = int.Parse(LevelTag);
-					TestText.text = "" + LevelTag;
+					myTag = int.Parse(FlagTag);
+					TestText.text = "" + FlagTag;
 					
 					SetButtonAnim(flagButtons[myTag-1]);
 					Material mat = flagButtons[myTag-1].GetComponent<Renderer>().material;

@@ -103,18 +103,18 @@ public class CountrySelectScript : MonoBehaviour
 				FlagIndexArray [0] = Index;
 
 				for (int i=1; i<32; i++) {
-					bool flag = false;
+					bool found = false;
 
 					// Range(1, 33) gives 1 to 32. Index is never marked taken, so exactly 31 free
 					// values fill slots 1 to 31. An Index outside 1 to 32 would leave this loop
 					// spinning forever.
-					while (!flag) {
-						int temp = UnityEngine.Random.Range (1, 33);
+					while (!found) {
+						int candidate = Random.Range (1, 33);
 
-						if (!(FlagVal [temp - 1]) && temp != Index) {
-							flag = true;
-							FlagVal [temp - 1] = true;
-							FlagIndexArray [i] = temp;
+						if (!FlagVal [candidate - 1] && candidate != Index) {
+							found = true;
+							FlagVal [candidate - 1] = true;
+							FlagIndexArray [i] = candidate;
 						}
 					}
 					PlayerPrefs.SetInt ("VersesPlayer" + i, FlagIndexArray [i]);

@@ -137,15 +137,15 @@ public class WorlCupCountrySelect : MonoBehaviour {
 					// end up holding every number from 1 to 32 except 5.
 					FlagVal = new bool[32];
 					for(int i=1;i<32;i++){
-						bool val = false;
+						bool found = false;
 						
-						while(!val){
+						while(!found){
 							
-							int RandTemp = Random.Range(1,33);
-							if(!FlagVal[RandTemp-1] && RandTemp != myTag) {
-								val = true;
-								FlagVal[RandTemp-1] = true;
-								FlagIndexArray[i] = RandTemp;
+							int candidate = Random.Range(1,33);
+							if(!FlagVal[candidate-1] && candidate != myTag) {
+								found = true;
+								FlagVal[candidate-1] = true;
+								FlagIndexArray[i] = candidate;
 							}
 						}
 					}

@@ -279,9 +279,9 @@ public class _CH_SwipeController : MonoBehaviour {
                 moveTo = tracPos[i];
                 i++;
 
-                Vector3 ln = moveTo - transform.position;
+                Vector3 vel = moveTo - transform.position;
 
-                this.GetComponent<Rigidbody>().velocity = Vector3.Lerp(this.GetComponent<Rigidbody>().velocity, ln, dragDamper);
+                this.GetComponent<Rigidbody>().velocity = Vector3.Lerp(this.GetComponent<Rigidbody>().velocity, vel, dragDamper);
             }
 
         }
