@@ -1,5 +1,3 @@
-using Com.Google.Android.Gms.Common.Api;
-
 namespace Com.Google.Android.Gms.Common.Api
 {
     /// <summary>
