@@ -189,6 +189,35 @@ public class BuyScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
+	/// Refills the inner carousel after a category turn from the category now in slot 1, each entry
+	/// the piece that earlier turns left in its slot: the cur… piece is in slot 1 and curItemTex
+	/// names it. Any name not matched falls through to shorts.
+	/// </summary>
+	void FillItemSelected(){
+		GameObject[] pieces=Shorts;
+		int curPiece=curShorts;
+		totalItemIndex=9;
+		if(curTex.name == "Hairstyles"){
+			pieces=HairStyle;
+			curPiece=curHairstyle;
+		}else if(curTex.name == ("Jersey")){
+			pieces=Jersey;
+			curPiece=curJersey;
+		}else if(curTex.name == ("shoes")){
+			pieces=Shoes;
+			curPiece=curShoes;
+			totalItemIndex=6;
+		}else if(curTex.name == ("SkinTone")){
+			pieces=SkinTone;
+			curPiece=curTone;
+			totalItemIndex=3;
+		}
+		for(int i=0;i<=totalItemIndex;i++){
+			ItemSelected[i] = pieces[(curPiece-2+i+totalItemIndex+1)%(totalItemIndex+1)];
+		}
+		curItemTex = ItemSelected[1].GetComponent<Renderer>().material.mainTexture;
+	}
+	/// <summary>
 	/// PlayerNum is 0-based, but keys are 1-based: unlocking piece 0 writes "Jersey1". Buy passes
 	/// the active category's cur… number less one, the piece Update reads as "Jersey"+curJersey. Only
 	/// the active category's flag is set, so one purchase unlocks one piece.
@@ -428,33 +457,7 @@ public class BuyScript : MonoBehaviour {
 								Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 							}
 						}
-						// Any name not matched above falls through to shorts.
-						if(curTex.name == "Hairstyles"){
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = HairStyle[i];
-								totalItemIndex=9;
-							}
-						}else if(curTex.name == ("Jersey")){
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = Jersey[i];
-								totalItemIndex=9;
-							}
-						}else if(curTex.name == ("shoes")){
-							for(int i=0;i<Shoes.Length;i++){
-								ItemSelected[i] = Shoes[i];
-								totalItemIndex=6;
-							}
-						}else if(curTex.name == ("SkinTone")){
-							for(int i=0;i<SkinTone.Length;i++){
-								ItemSelected[i] = SkinTone[i];
-								totalItemIndex=3;
-							}
-						}else{
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = Shorts[i];
-								totalItemIndex=9;
-							}
-						}
+						FillItemSelected();
 					}
 					if(Input.GetMouseButtonDown(1)){//swipe down
 						// Outer carousel backward. The category landing in index 1 becomes curTex.
@@ -476,32 +479,7 @@ public class BuyScript : MonoBehaviour {
 							}
 						}
 						
-						if(curTex.name == "Hairstyles"){
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = HairStyle[i];
-								totalItemIndex=9;
-							}
-						}else if(curTex.name == ("Jersey")){
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = Jersey[i];
-								totalItemIndex=9;
-							}
-						}else if(curTex.name == ("shoes")){
-							for(int i=0;i<Shoes.Length;i++){
-								ItemSelected[i] = Shoes[i];
-								totalItemIndex=6;
-							}
-						}else if(curTex.name == ("SkinTone")){
-							for(int i=0;i<SkinTone.Length;i++){
-								ItemSelected[i] = SkinTone[i];
-								totalItemIndex=3;
-							}
-						}else{
-							for(int i=0;i<ItemSelected.Length;i++){
-								ItemSelected[i] = Shorts[i];
-								totalItemIndex=9;
-							}
-						}
+						FillItemSelected();
 					}
 					
 				}
@@ -699,32 +677,7 @@ public class BuyScript : MonoBehaviour {
 											Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 										}
 									}
-									if(curTex.name == "Hairstyles"){
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = HairStyle[i];
-											totalItemIndex=9;
-										}
-									}else if(curTex.name == ("Jersey")){
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = Jersey[i];
-											totalItemIndex=9;
-										}
-									}else if(curTex.name == ("shoes")){
-										for(int i=0;i<Shoes.Length;i++){
-											ItemSelected[i] = Shoes[i];
-											totalItemIndex=6;
-										}
-									}else if(curTex.name == ("SkinTone")){
-										for(int i=0;i<SkinTone.Length;i++){
-											ItemSelected[i] = SkinTone[i];
-											totalItemIndex=3;
-										}
-									}else{
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = Shorts[i];
-											totalItemIndex=9;
-										}
-									}
+									FillItemSelected();
 								}else{
 									CurObj = Items[4];
 									for(int i=Items.Length-1;i>=0;i--){
@@ -744,32 +697,7 @@ public class BuyScript : MonoBehaviour {
 										}
 									}
 									
-									if(curTex.name == "Hairstyles"){
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = HairStyle[i];
-											totalItemIndex=9;
-										}
-									}else if(curTex.name == ("Jersey")){
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = Jersey[i];
-											totalItemIndex=9;
-										}
-									}else if(curTex.name == ("shoes")){
-										for(int i=0;i<Shoes.Length;i++){
-											ItemSelected[i] = Shoes[i];
-											totalItemIndex=6;
-										}
-									}else if(curTex.name == ("SkinTone")){
-										for(int i=0;i<SkinTone.Length;i++){
-											ItemSelected[i] = SkinTone[i];
-											totalItemIndex=3;
-										}
-									}else{
-										for(int i=0;i<ItemSelected.Length;i++){
-											ItemSelected[i] = Shorts[i];
-											totalItemIndex=9;
-										}
-									}
+									FillItemSelected();
 								}
 								m_isSwiped=false;
 							}

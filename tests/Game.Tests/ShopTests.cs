@@ -244,4 +244,33 @@ public class ShopTests
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Jersey1"));
 	}
+
+	[Fact]
+	public void ACategoryEnteredAgainTurnsOnFromThePieceItWasLeftOn ()
+	{
+		Build (100);
+		Swipe ("touchobj");
+		Swipe ("touchobj");
+		Swipe ("touchItemObject");
+		Swipe ("touchItemObject", true);
+		Assert.Equal (shop.PlayerPos [1], shop.Jersey [3].transform.localPosition);
+		Swipe ("touchobj");
+		Assert.Equal ("PJersey5", shop.charMat [0].mainTexture.name);
+		Assert.Equal (shop.PlayerPos [1], shop.Jersey [4].transform.localPosition);
+		Assert.Equal (shop.PlayerPos [0], shop.Jersey [3].transform.localPosition);
+	}
+
+	[Fact]
+	public void ATapAfterACategoryTurnPreviewsThePieceBuyUnlocks ()
+	{
+		Build (100);
+		Swipe ("touchobj");
+		Swipe ("touchobj");
+		Swipe ("touchItemObject");
+		Swipe ("touchItemObject");
+		Menus.Press (GameObject.FindWithTag ("touchobj"), 0.1f);
+		Assert.Equal ("PShorts2", shop.charMat [2].mainTexture.name);
+		Menus.Press (shop.BuyButton, 0.1f);
+		Assert.Equal (1, PlayerPrefs.GetInt ("Shorts2"));
+	}
 }
