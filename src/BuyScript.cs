@@ -127,8 +127,8 @@ public class BuyScript : MonoBehaviour {
 		PlayerPrefs.SetInt("SPECIAL_SHOE",0);
 		PlayerPrefs.SetInt("SPECIAL_SHORTS",0);
 		PlayerPrefs.SetInt("SPECIAL_SKIN",0);
-		// The piece in slot 1 is drawn larger to mark it as centred. The other slots keep their
-		// scene scale.
+		// The piece in slot 1 is drawn larger to mark it as centred. ResetPositions gave every
+		// slot the side scale the turns use.
 		Items[1].transform.localScale = new Vector3(0.22f,1,0.22f);
 		Jersey[1].transform.localScale = new Vector3(0.22f,1,0.22f);
 		Shorts[1].transform.localScale = new Vector3(0.22f,1,0.22f);
@@ -161,8 +161,8 @@ public class BuyScript : MonoBehaviour {
 		ProfileBackButton.GetComponent<Animation>().Play("ProfileBackButtonBounceInAnim");
 	}
 	/// <summary>
-	/// Puts both carousels back into their authored slots, because the arrays may have been rotated
-	/// during a previous visit. Items is first put back in the order kept on the first visit.
+	/// Puts both carousels back into their authored slots and side scale, because the arrays may have
+	/// been rotated during a previous visit. Items is first put back in the order kept on the first visit.
 	/// </summary>
 	void ResetPositions(){
 		if(ItemsAuthored==null) ItemsAuthored=(GameObject[])Items.Clone();
@@ -174,18 +174,24 @@ public class BuyScript : MonoBehaviour {
 		ItemGroup[4].SetActive(false);
 		for(int i=0;i<=4;i++){
 			Items[i].transform.localPosition = ItemPos[i];
+			Items[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 		}
 		
 		for(int i=0;i<=9;i++){
 			HairStyle[i].transform.localPosition = PlayerPos[i];
 			Shorts[i].transform.localPosition = PlayerPos[i];
 			Jersey[i].transform.localPosition = PlayerPos[i];		
+			HairStyle[i].transform.localScale = new Vector3(0.20f,1,0.20f);
+			Shorts[i].transform.localScale = new Vector3(0.20f,1,0.20f);
+			Jersey[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 		}
 		for(int i=0;i<=6;i++){
 			Shoes[i].transform.localPosition = PlayerPos[i];
+			Shoes[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 		}
 		for(int i=0;i<=3;i++){
 			SkinTone[i].transform.localPosition = PlayerPos[i];
+			SkinTone[i].transform.localScale = new Vector3(0.20f,1,0.20f);
 		}
 	}
 	/// <summary>

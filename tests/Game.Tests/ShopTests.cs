@@ -10,6 +10,7 @@ public class ShopTests
 	{
 		GameObject p = GamePlayScene.Part (texture, parent);
 		p.GetComponent<Renderer> ().material.mainTexture = new Texture2D (texture);
+		p.transform.localScale = new Vector3 (0.2f, 1, 0.2f);
 		return p;
 	}
 
@@ -272,5 +273,18 @@ public class ShopTests
 		Assert.Equal ("PShorts2", shop.charMat [2].mainTexture.name);
 		Menus.Press (shop.BuyButton, 0.1f);
 		Assert.Equal (1, PlayerPrefs.GetInt ("Shorts2"));
+	}
+
+	[Fact]
+	public void AReopenedShopDrawsOnlyTheCentredPieceAndCategoryEnlarged ()
+	{
+		Build (100);
+		Swipe ("touchobj");
+		Swipe ("touchItemObject");
+		Swipe ("touchItemObject");
+		Menus.Press (shop.ProfileNextButton);
+		shop.gameObject.SetActive (true);
+		EngineHost.Advance (0.1f);
+		Assert.Equal (new[] { shop.Items [1], shop.Jersey [1] }, shop.Items.Concat (shop.Jersey).Where (p => p.transform.localScale.x > 0.2f));
 	}
 }
